@@ -1,0 +1,56 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Ten-second countdown for GMEE. timeLeft is not refilled at zero, so Default is called every
+/// frame until ResetTime runs.
+/// </summary>
+public class Timer : MonoBehaviour
+{
+   public  float timeLeft;
+    public float totaltime;
+    public Text countdownText;
+    public Slider Timer1;
+
+public void Start()
+{
+        totaltime = 10;
+        timeLeft = 10;
+        StartCoroutine("LoseTime");
+        Timer1.value = CalculatedTime();
+}
+  
+void Update()
+    {
+       countdownText.text = ("Time Left = " + timeLeft);
+        if (timeLeft <= 0)
+        {
+            StopCoroutine("LoseTime");
+            countdownText.text = "Times Up!";
+            GameObject.Find("_GM").GetComponent<GMEE>().Default();
+        }
+
+        Timer1.value = CalculatedTime();
+    }
+    
+    private float CalculatedTime()
+    {
+        // Slider fraction: for example, 2.5 of 10 seconds gives 0.25.
+        return timeLeft / totaltime;
+    }
+    
+    
+    IEnumerator LoseTime()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds( Time.deltaTime );
+            timeLeft -= 0.04f;
+        }
+    }
+    public void ResetTime()
+    {
+        Start();
+    }
+}

@@ -1,0 +1,68 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TimerEA : MonoBehaviour
+{
+    public float timeLeft;
+    public float totaltime;
+
+    public Text countdownText;
+
+    public Slider Timer1;
+
+    /// <summary>
+    /// Also used as the reset: it puts the timer back to a full 10 seconds and starts the countdown
+    /// again.
+    /// </summary>
+    public void Start()
+    {
+        totaltime = 10;
+        timeLeft = 10;
+        StartCoroutine("LoseTime");
+        Timer1.value = CalculatedTime();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        countdownText.text = ("" + timeLeft);
+        if (timeLeft <= 0)
+        {
+            // Resets the time to 10 only after stopping, so the next question must call ResetTime
+            // to restart the countdown.
+            StopCoroutine("LoseTime");
+            countdownText.text = "Times Up!";
+            GameObject.Find("_GM").GetComponent<GMEA>().Default();
+            timeLeft = 10;
+        }
+        Timer1.value = CalculatedTime();
+    }
+
+    float CalculatedTime()
+    {
+        // Fraction for the slider, from 1 when full down to 0 when the time runs out.
+        return timeLeft / totaltime;
+    }
+
+    IEnumerator LoseTime()
+    {
+        while (true)
+        {
+            // Drops 0.04 each wait. Waits are about one frame long, so the real speed depends on
+            // frame rate and time scale.
+            yield return new WaitForSeconds(Time.deltaTime);
+            timeLeft -= 0.04f;
+        }
+
+    }
+
+    public void ResetTime()
+    {
+        Start();
+    }
+    public void Addtime(float x)
+    {
+        timeLeft += x;
+    }
+}

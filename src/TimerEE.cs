@@ -1,0 +1,55 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Ten-second countdown per question shown as text and a slider.
+/// </summary>
+public class TimerEE : MonoBehaviour
+{
+    public float timeLeft;
+    public float totaltime;
+
+    public Text countdownText;
+    public Slider Timer1;
+    public void Start() {
+        totaltime = 10;
+        timeLeft = 10;
+        StartCoroutine("LoseTime");
+        Timer1.value = CalculatedTime();
+    }
+    void Update()
+    {
+        countdownText.text = ("" + timeLeft);
+    if (timeLeft <= 0)
+        {
+            StopCoroutine("LoseTime");
+                countdownText.text = "Times Up!";
+                GameObject.Find("_GM").GetComponent<GMEE>().Default();
+                // Reset right away so Default runs only once per timeout.
+                timeLeft = 10;
+        }
+        Timer1.value = CalculatedTime();
+    }
+
+    float CalculatedTime() {
+        return timeLeft/totaltime;
+    }
+    IEnumerator LoseTime() {
+        while(true) {
+            // Takes 0.04 per frame-length wait, so the real duration depends on frame rate and
+            // time scale.
+            yield return new WaitForSeconds(Time.deltaTime);
+            timeLeft = timeLeft - 0.04f; 
+        }
+    }
+
+    public void ResetTime() {
+        Start();
+    }
+
+    public void Addtime(float x) {
+        timeLeft = timeLeft + x;
+    }
+}

@@ -1,0 +1,61 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Question countdown from 10 seconds; at zero it reports a timeout to GMHA.
+/// </summary>
+public class TimerHA : MonoBehaviour
+{
+    public float timeLeft;
+    public float totaltime;
+    public Text countdownText;
+    public Slider Timer1;
+    public void Start()
+    {
+        totaltime = 10;
+        timeLeft = 10;
+        StartCoroutine("LoseTime");
+        Timer1.value = CalculatedTime();
+    }
+    void Update()
+    {
+        countdownText.text = ("" + timeLeft);
+        // Resetting to 10 right after Default() makes the timeout fire once per expiry.
+        if (timeLeft <= 0)
+        {
+            StopCoroutine("LoseTime");
+            countdownText.text = ("Times Up!");
+            GameObject.Find("_GM").GetComponent<GMHA>().Default();
+            timeLeft = 10;
+        }
+        Timer1.value = CalculatedTime() ;
+    }
+    float CalculatedTime()
+    {
+        return timeLeft / totaltime;
+    }
+
+    /// <summary>
+    /// Subtracts 0.04 per wait, so the real drain rate depends on frame time.
+    /// </summary>
+    IEnumerator LoseTime()
+    {
+        while (true)
+        {
+            
+            yield return new WaitForSeconds(Time.deltaTime);
+            timeLeft -= 0.04f;
+        }
+        
+    }
+    public void ResetTime()
+    {
+        Start();
+    }
+    public void Addtime(float x)
+    {
+        timeLeft += x;
+    }
+}

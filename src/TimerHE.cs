@@ -1,0 +1,62 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Question countdown: 10 units of time that drain at 0.04 per coroutine step.
+/// </summary>
+public class TimerHE : MonoBehaviour
+{
+    public float timeLeft;
+    public float totaltime;
+    public Text countdownText;
+    public Slider Timer1;
+
+    public void Start()
+    {
+        totaltime = 10;
+        timeLeft = 10;
+        StartCoroutine("LoseTime");
+        // Set now so the slider shows full before the first Update.
+        Timer1.value = CalculatedTime();
+    }
+    void Update()
+    {
+        countdownText.text = "" + timeLeft;
+        if (timeLeft <= 0)
+        {
+            StopCoroutine("LoseTime");
+            countdownText.text = "Times Up!";
+            // When time runs out, Default counts it as a wrong answer only if no answer was given
+            // since the question started.
+            GameObject.Find("_GM").GetComponent<GMHE>().Default();
+            // Reset at once so this branch fires a single time per timeout.
+            timeLeft = 10;
+        }
+        Timer1.value = CalculatedTime();
+    }
+    float CalculatedTime()
+    {
+        // Fraction for the slider, e.g. 4 of 10 left gives 0.4.
+        return timeLeft / totaltime;
+    }
+    IEnumerator LoseTime()
+    {
+        while (true)
+        {
+            // Waits about one frame, so the drain rate follows frame rate rather than real
+            // seconds.
+            yield return new WaitForSeconds(Time.deltaTime);
+            timeLeft -= 0.04f;
+        }
+    }
+    public void ResetTime()
+    {
+        Start();
+    }
+    public void Addtime(float x)
+    {
+        timeLeft = timeLeft + x;
+    }
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+public class TimerHH : MonoBehaviour
+{
+
+    public float timeLeft;
+    public float totaltime;
+    public Text countdownText;
+    public Slider Timer1;
+    public void Start()
+    {
+        totaltime = 10;
+        timeLeft = 10;
+        StartCoroutine("LoseTime");
+        Timer1.value = CalculatedTime();
+    }
+    void Update()
+
+    {
+        countdownText.text =string.Empty+ timeLeft;
+        // On expiry the coroutine stops and Default applies the timeout; timeLeft is reset so this
+        // runs once, but the countdown only resumes when Start is called again.
+        if (timeLeft <= 0)
+        {
+            StopCoroutine("LoseTime");
+            countdownText.text = "Times Up!";
+            GameObject.Find("_GM").GetComponent<GMHH>().Default();
+            timeLeft = 10;
+
+        }
+        Timer1.value = CalculatedTime();
+    }
+
+    private float CalculatedTime()
+    {
+        
+           // Slider fill as a fraction of 10 seconds; above 1 after Addtime is clamped by the
+           // slider.
+           return timeLeft / totaltime;
+        
+    }
+
+    IEnumerator LoseTime()
+    {
+        while (true)
+        {
+
+            // Subtracts a fixed 0.04 per wait of one frame time, so the speed of the countdown
+            // depends on frame rate rather than real seconds.
+            yield return new WaitForSeconds(Time.deltaTime);
+            timeLeft -= 0.04f;
+        }
+
+
+    }
+
+    public void ResetTime()
+    {
+        Start();
+    }
+    public void Addtime(float x)
+    {
+        timeLeft = timeLeft + x;
+    }
+    
+}
