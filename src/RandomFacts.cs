@@ -4,18 +4,6 @@ using System;//for serializiton
 using UnityEngine.UI;
 
 
-/// <summary>
-/// Serializable lets Unity show and save Question values in the Inspector.
-/// </summary>
-[System.Serializable]
-public class Question
-{
-
-	public string fact;
-	public bool isTrue;
-
-}
-
 public class RandomFacts : MonoBehaviour
 {
     GUIStyle style;

@@ -1,0 +1,444 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement; 
+
+/// <summary>
+/// Elementary Average: addition and subtraction up to 50 and multiplication tables, 15 coins for a
+/// right answer. It hands off to ENDEA when lives run out.
+/// </summary>
+public class GMEA : MonoBehaviour
+{
+	public int life = 3;
+	private int r = 3;
+	public int score;
+	private int initscore;
+	private int initlife;
+
+	private int a; //first no.
+	private int b; //second no.
+	private int multiplicand;
+	private int multiplier;
+	private int minued;
+	private int subtrahend;
+	private int result; // Actual result
+	private int answer;  //Ans from user
+	private static int[] ch = new int[3];
+	private int cho;
+	private int cho1;
+	private int operation; //Operator
+	public GameObject Anim;
+	public GameObject Anim2;
+	public Text plus;
+	public Text resultNow;
+	public Text resultNow2;
+	public Press_Space_to_Fire pstf;
+
+	public bool testWrong;
+	public GameObject health1;
+	private GameObject end;
+
+	[SerializeField] private Text factText; 
+	[SerializeField] private Text ch1; 
+	[SerializeField] private Text ch2; 
+	[SerializeField] private Text ch3;
+	[SerializeField] private Text Life;
+	[SerializeField] private Text Score;
+	private int money;
+	private string operatorString;
+	private bool skipquestion = false;
+
+	public TimeManager timeManager;
+	Animation animations;
+	public void Start()
+	{
+		Anim.GetComponent<Animator>().SetInteger("Add", 0);
+		Anim2.GetComponent<Animator>().SetInteger("res", 0);
+		a = Random.Range(1, 51);
+		b = Random.Range(1, 51);
+		multiplicand = Random.Range(2, 11);
+		multiplier = Random.Range(2, 11);
+		minued = Random.Range(1, 51);
+		subtrahend = Random.Range(1, minued); //handling negative results
+		animations = GameObject.Find("Question Generator").GetComponent<Animation>();
+		money = 15;
+		initscore = score;
+		initlife = life;
+		cho = Random.Range(1,10);
+		cho1 =  Random.Range(1,10);
+		GameObject.Find("_GM").GetComponent<TimerEA>().Start();
+		SetCurrentQuestion();
+	}
+
+	public static void ShuffleArray<T>(T[] arr)   
+	{         
+		for(int i=ch.Length-1;i>0;i--)         
+		{             
+			//Random generator             
+			int r = Random.Range(0, i);              
+			int t = ch[i];             
+			ch[i] = ch[r];             
+			ch[r] = t;         
+		}     
+	}
+	private void SetCurrentQuestion()
+	{
+        GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().questionloaded();
+        GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = true;
+		animations.Play("Fadein");//FadeIn anim
+		GameObject.Find("_GM").GetComponent<MoneyHandlingEA>().OnquestionLoad();
+		operation = Random.Range(1, 4);
+		Debug.Log("operation" + operation);
+		switch (operation)
+		{
+			//Give the question in both display order and store the result in a variable
+			 case 1:
+				GameObject.Find("Factquest").GetComponent<Text>().color = Color.red;
+				result = a + b;  
+				operatorString = "+";                 
+				factText.text = a.ToString()+" "+operatorString+" "+b.ToString()+ " = ?";                  
+				break;
+			 
+			 case 2:
+				GameObject.Find("Factquest").GetComponent<Text>().color = Color.white;
+				result = minued - subtrahend;
+				operatorString = "-";
+				factText.text = minued.ToString() + " " + operatorString + " " +  subtrahend.ToString() + " = ?"; 
+				break;
+			 
+			 case 3:
+				GameObject.Find("Factquest").GetComponent<Text>().color = Color.blue;
+				result = multiplicand * multiplier;
+				operatorString = "*";
+				factText.text = multiplicand.ToString() + " " + operatorString + " " + multiplier.ToString() + " = ?";
+				break;
+			 
+			 default:                      
+				break;         
+			 }
+		
+		Debug.Log(result);
+		ch[0] =  result;
+		ch[1]= result + cho;
+		ch[2] = result + cho1;
+		if (ch[1] == ch[2]) {
+			ch[1] = ch[1] + a;
+			ch[2] = ch[2] + cho1;
+		}
+		//Suffel method
+		ShuffleArray<int>(ch);
+		int b1;
+		int b2;
+		int b3;
+		
+		do
+		{
+				b1 = Random.Range(0,3); 
+				b2 = Random.Range(0,3);  
+				b3 = Random.Range(0,3); 
+				if (b1 == b2 || b2 == b3 || b3 == b1)
+				{
+						b1 = Random.Range(0,3); 
+						b2 = Random.Range(0,3);  
+						b3 = Random.Range(0,3);
+						
+				}
+				else
+				{
+						
+				}
+		}while(b1 == b2 || b2 == b3 || b3 == b1);
+		ch1.text = ch[b1].ToString(); 
+		ch2.text = ch[b2].ToString(); 
+		ch3.text = ch[b3].ToString(); 
+	}
+    
+	//Button choices
+	public void Ch1()
+	{
+			answer =  int.Parse(ch1.text);
+			if(answer == result)
+			{
+					Debug.Log("Correct");
+					correct();
+					score = score + 20;
+					animations.Play("Fadeout");//FadeOut anim
+					timeManager.ResumeNormal();
+					Score.text = score.ToString();
+					answer = 0;
+					
+					GameObject.Find("Correct").GetComponent<AudioSource>().Play();
+					MoneySystem.AddMoney(money);
+					GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Destroy();
+					RandomCorrectAnim();
+			}
+			else
+			{
+				Debug.Log("Wrong");
+				GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().removeC();
+				pstf.Invoke("fire", 1f);
+				testWrong = true;
+				animations.Play("Fadeout");//FadeOut anim
+				timeManager.ResumeNormal();
+				Health();
+				answer = 0;
+				GameObject.Find("Fail").GetComponent<AudioSource>().Play();
+				GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().removeC();
+			}
+			GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
+		GameObject.Find("_GM").GetComponent<MoneyHandlingEA>().Onquestionexit();
+	}
+	public void Ch2()
+	{
+			answer =  int.Parse(ch2.text);
+			if(answer == result)
+			{
+					Debug.Log("Correct");
+					correct();
+					Debug.Log(initscore);
+					score = score + 20;
+					animations.Play("Fadeout");//FadeOut anim
+					timeManager.ResumeNormal();
+					Score.text = score.ToString();
+					answer = 0;
+				
+					GameObject.Find("Correct").GetComponent<AudioSource>().Play();
+					MoneySystem.AddMoney(money);
+					GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Destroy();
+					RandomCorrectAnim();
+			}
+			else
+			{
+				Debug.Log("Wrong");
+				GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().removeC();
+				pstf.Invoke("fire", 1f);
+				testWrong = true;
+				animations.Play("Fadeout");//FadeOut anim
+				timeManager.ResumeNormal();
+				Health();
+				answer = 0;
+				GameObject.Find("Fail").GetComponent<AudioSource>().Play();
+				GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().removeC();
+			}
+			GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
+		GameObject.Find("_GM").GetComponent<MoneyHandlingEA>().Onquestionexit();
+	}
+
+	public void Ch3()
+	{
+			answer =  int.Parse(ch3.text);
+			if(answer == result)
+			{
+					Debug.Log("Correct");
+					correct();
+					score = score + 20;
+					animations.Play("Fadeout");//FadeOut anim
+					timeManager.ResumeNormal();
+					Score.text = score.ToString();
+					answer = 0;
+				
+					GameObject.Find("Correct").GetComponent<AudioSource>().Play();
+					MoneySystem.AddMoney(money);
+					GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Destroy();
+					RandomCorrectAnim();
+			}
+			else
+			{
+				Debug.Log("Wrong");
+				GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().removeC();
+				pstf.Invoke("fire", 1f);
+				testWrong = true;
+				animations.Play("Fadeout");//FadeOut anim
+				timeManager.ResumeNormal();
+				Health();
+				answer = 0;
+				GameObject.Find("Fail").GetComponent<AudioSource>().Play();
+			}
+			GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
+		GameObject.Find("_GM").GetComponent<MoneyHandlingEA>().Onquestionexit();
+	}
+	
+
+	public void Health()
+	{
+			end = GameObject.Find("_GM");
+			if (life  == 2)
+			{
+					Destroy(GameObject.Find("Life3"));
+					
+			}
+			if (life == 1)
+			{
+				Destroy(GameObject.Find("Life2"));
+				if(!health1.activeSelf)
+				{
+					health1.SetActive(true);
+				}
+			}
+			if (life == 0)
+			{
+			health1.SetActive(false);
+				end.GetComponent<ENDEA>().retriesleft();
+			}
+	}
+	
+	public void Default()
+	{
+		if(initscore == score && initlife == life && !skipquestion && !testWrong)
+		{
+			GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().removeC();
+			pstf.Invoke("fire", 1f);
+			animations.Play("Fadeout");//FadeOut anim
+			timeManager.ResumeNormal();
+			Health();
+			 GameObject.Find("Fail").GetComponent<AudioSource>().Play();
+		}
+		skipquestion = false;
+		GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
+		GameObject.Find("_GM").GetComponent<MoneyHandlingEA>().Onquestionexit();
+	}
+
+	public void Skipquestion()
+	{
+		Anim.GetComponent<Animator>().SetInteger("Add", 1);
+		Anim2.GetComponent<Animator>().SetInteger("res", 1);
+		resultNow.text = "Skipped !";
+		resultNow2.text = "Skipped !";
+		Invoke("correct",1f);
+		plus.text = "+" + money / 2;
+		LevelSystem.AddCurrentExp(10);
+		MoneySystem.AddMoney(money/2);
+		skipquestion = true;
+		animations.Play("Fadeout");//FadeOut anim
+		timeManager.ResumeNormal();
+		answer = 0;
+	}
+
+	public void half()
+	{
+		int tch1 = int.Parse(ch1.text);
+		int tch2 = int.Parse(ch2.text);
+		int tch3 = int.Parse(ch3.text);
+		if(tch1 == result && tch2 != result && tch3 != result)
+		{
+			switch (Random.Range(1, 3))
+			{
+					case 1:
+						ch2.text = string.Empty;
+						break;
+					case 2:
+						ch3.text = string.Empty;
+						break;
+					default:
+						break;
+			}
+		}
+		else if(tch1 != result && tch2 == result && tch3 != result)
+		{
+			switch (Random.Range(1, 3))
+			{
+					case 1:
+						ch1.text = string.Empty;
+						break;
+					case 2:
+						ch3.text = string.Empty;
+						break;
+					default:
+						break;
+			}
+		}
+		else if(tch1 != result && tch2 != result && tch3 == result)
+		{
+			switch (Random.Range(1, 3))
+			{
+					case 1:
+						ch1.text = string.Empty;
+						break;
+					case 2:
+						ch2.text = string.Empty;
+						break;
+					default:
+						break;
+			}
+		}
+		else{}
+	}
+
+	public void hit()
+	{
+		if(MoneySystem.GetMoney() >= 5)
+		{
+				MoneySystem.AddMoney(-5);
+				plus.text = "-5";
+				Anim.GetComponent<Animator>().SetInteger("Add", 2);
+				Invoke("correct",1f);
+		}
+		else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
+		{
+				int temp = MoneySystem.GetMoney();
+				int neg = -temp;
+				MoneySystem.AddMoney(neg);
+				plus.text = "-" + neg.ToString();
+				Anim.GetComponent<Animator>().SetInteger("Add", 2);
+				Invoke("correct",1f);
+		}
+		else
+		{
+				life = life - 1;
+				
+				Health();
+		}
+		GameObject.Find("Obstacle").GetComponent<AudioSource>().Play();
+	}
+
+	private void RandomCorrectAnim()
+	{
+		int x = Random.Range(1,3);
+		GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
+		Anim.GetComponent<Animator>().SetInteger("Add", 1);
+		Anim2.GetComponent<Animator>().SetInteger("res", 1);
+		resultNow.text = "Correct !";
+		resultNow2.text = resultNow.text;
+		Invoke("correct",1f);
+		plus.text = "+15";
+		switch(x)
+		{
+				case 1:
+					GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();
+					LevelSystem.AddCurrentExp(20);
+					break;
+				case 2:
+					GameObject.Find("monkey").GetComponent<MonkeyAnimationController>();
+					LevelSystem.AddCurrentExp(20);
+					break;
+				default: break;
+		}
+	}
+
+	public void wrongAns()
+	{
+		GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
+			life = life - 1;
+			if(life > 0)
+			{
+				GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Hit();
+			}
+			else {
+				GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling",true);
+			}
+			Health();
+		pstf.clear();
+		testWrong = false;
+			resultNow.text = "Wrong !";
+			resultNow2.text = "Wrong !";
+			Anim2.GetComponent<Animator>().SetInteger("res", 1);
+			Invoke("correct",1f);
+			Handheld.Vibrate();
+	}
+	public void correct()
+	{
+		Anim.GetComponent<Animator>().SetInteger("Add", 0);
+		Anim2.GetComponent<Animator>().SetInteger("res", 0);
+	}
+	
+
+}

@@ -1,0 +1,63 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Drives the question countdown: a slider from full to empty, then a timeout handled by
+/// GMCH.Default().
+/// </summary>
+public class TimerCH : MonoBehaviour
+{
+    public float timeLeft;
+    public float totaltime;
+    public Text countdownText;
+    public Slider Timer1;
+
+    // Start is called before the first frame update
+    public void Start()
+    {
+        totaltime = 10f;
+        timeLeft = 10f;
+        StartCoroutine("LoseTime");
+        Timer1.value = CalculatedTime();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        countdownText.text = "" + timeLeft;
+        if (timeLeft <= 0)
+        {
+            StopCoroutine("LoseTime");
+            countdownText.text = "Times Up!";
+            GameObject.Find("_GM").GetComponent<GMCH>().Default();
+            timeLeft = 10f;
+        }
+        Timer1.value = CalculatedTime();
+    }
+
+    private float CalculatedTime()
+    {
+        return (timeLeft / totaltime);
+    }
+
+    IEnumerator LoseTime()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(Time.deltaTime);
+            timeLeft -= 0.04f;
+        }
+    }
+
+    public void ResetTime()
+    {
+        Start();
+    }
+
+    public void Addtime(float x)
+    {
+        timeLeft += x;
+    }
+}
