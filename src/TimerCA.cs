@@ -20,6 +20,7 @@ public class TimerCA : MonoBehaviour
     {
         totaltime = 10f;
         timeLeft = 10f;
+        StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         // The slider shows the remaining fraction from 0 to 1; for example, 5 of 10 seconds left
         // gives 0.5.

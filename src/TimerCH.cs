@@ -19,6 +19,7 @@ public class TimerCH : MonoBehaviour
     {
         totaltime = 10f;
         timeLeft = 10f;
+        StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
     }

@@ -19,6 +19,7 @@ public class TimerEA : MonoBehaviour
     {
         totaltime = 10;
         timeLeft = 10;
+        StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
     }

@@ -16,6 +16,7 @@ public class TimerEE : MonoBehaviour
     public void Start() {
         totaltime = 10;
         timeLeft = 10;
+        StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
     }

@@ -18,6 +18,7 @@ public void Start()
 {
         totaltime = 10;
         timeLeft = 10;
+        StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
 }

@@ -17,6 +17,7 @@ public class TimerHE : MonoBehaviour
     {
         totaltime = 10;
         timeLeft = 10;
+        StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         // Set now so the slider shows full before the first Update.
         Timer1.value = CalculatedTime();

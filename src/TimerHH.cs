@@ -13,6 +13,7 @@ public class TimerHH : MonoBehaviour
     {
         totaltime = 10;
         timeLeft = 10;
+        StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
     }

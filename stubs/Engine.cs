@@ -142,7 +142,15 @@ namespace UnityEngine
         internal static IEnumerable<MonoBehaviour> Behaviours() =>
             objects.ToArray().SelectMany(o => o.components.ToArray()).OfType<MonoBehaviour>();
 
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
         internal static MethodInfo FindMethod(Type type, string name)
+        {
+            if (!methods.TryGetValue((type, name), out MethodInfo found)) methods[(type, name)] = found = Lookup(type, name);
+            return found;
+        }
+
+        static MethodInfo Lookup(Type type, string name)
         {
             for (Type t = type; t != null; t = t.BaseType)
             {

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -114,6 +115,8 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
+
+        public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
 
         public T GetComponentInChildren<T>()
         {
@@ -257,7 +260,7 @@ namespace UnityEngine
         internal bool stopped;
     }
 
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -281,6 +284,7 @@ namespace UnityEngine
             }
         }
         public void SetParent(Transform p) => parent = p;
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
         public void Rotate(float x, float y, float z) => eulerAngles = new Vector3(eulerAngles.x + x, eulerAngles.y + y, eulerAngles.z + z);
