@@ -135,12 +135,12 @@ public class GM : MonoBehaviour
         ch[0] = result;
         ch[1] = result + cho;
         ch[2] = result + cho1;
-        // Equal offsets would show two identical choices. Adding a and cho1 again separates them,
-        // since both are positive.
+        // Equal offsets would show two identical choices. The first moves up by a and the second
+        // is put cho1 above it, which separates them, since both are positive.
         if (ch[1] == ch[2])
         {
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
 
         }
         ShuffleArray(ch);

@@ -282,11 +282,11 @@ public class GMCA : MonoBehaviour
         ch[2] = result+cho1;
         // If both offsets match, the first distractor is pushed up by a so the three buttons still
         // show different numbers. For example, result 40 with cho = cho1 = 5 and a = 12 gives 40,
-        // 57 and 50.
+        // 57 and 62.
         if (ch[1] == ch[2])
         {
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
         }
         ShuffleArray<float>(ch);
 

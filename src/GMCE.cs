@@ -225,12 +225,12 @@ public class GMCE : MonoBehaviour
         ch[0] = result;
         ch[1] = result + cho;
         ch[2] = result + cho1;
-        // Equal offsets would show two identical wrong choices. Adding a to one of them and cho1
-        // to the other makes them differ, because a is at least 1.
+        // Equal offsets would show two identical wrong choices. Adding a to one of them and putting
+        // the other cho1 above it makes them differ, because cho1 is at least 1.
         if (ch[1] == ch[2])
         {
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
         }
         ShuffleArray(ch);
         int x1, x2, x3;

@@ -234,11 +234,11 @@ public class GMCH : MonoBehaviour
         ch[1] = result + cho;
         ch[2] = result + cho1;
         // If cho equals cho1 the distractors would match. For example, result 30 with both offsets
-        // 4 becomes 34 + a and 38.
+        // 4 becomes 34 + a and 38 + a.
         if (ch[1] == ch[2])
         {
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
 
         }
         // The shuffle works on the static ch array whatever argument is passed.

@@ -122,7 +122,7 @@ public class GMEA : MonoBehaviour
 		ch[2] = result + cho1;
 		if (ch[1] == ch[2]) {
 			ch[1] = ch[1] + a;
-			ch[2] = ch[2] + cho1;
+			ch[2] = ch[1] + cho1;
 		}
 		//Suffel method
 		ShuffleArray<int>(ch);

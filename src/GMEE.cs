@@ -132,12 +132,11 @@ public class GMEE : MonoBehaviour
 		ch[0] =  result;
 		ch[1]= result + cho;
 		ch[2] = result + cho1;
-		// If both offsets match, the second wrong choice grows by a and the third by cho1 again,
-		// e.g. result 7, offsets 3 and 3 give 10 and 13, with 10+a and 13 distinct unless a equals
-		// 3.
+		// If both offsets match, the second wrong choice grows by a and the third is put cho1
+		// above it, e.g. result 7, offsets 3 and 3 give 10+a and 13+a.
 		if (ch[1] == ch[2]) {
 			ch[1] = ch[1] + a;
-			ch[2] = ch[2] + cho1;
+			ch[2] = ch[1] + cho1;
 		}
 		//Suffel method
 		ShuffleArray<int>(ch);

@@ -107,11 +107,11 @@ public class GMElem : MonoBehaviour
         ch[1] = result + cho;
         ch[2] = result + cho1;
         // Equal distractors would show the same number twice, so they are shifted apart. Example:
-        // result 12 with cho = cho1 = 4 and a = 7 gives 23 and 20.
+        // result 12 with cho = cho1 = 4 and a = 7 gives 23 and 27.
         if (ch[1] == ch[2])
         {
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
         }
         ShuffleArray(ch);
         int n, c, q;

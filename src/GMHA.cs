@@ -170,11 +170,11 @@ public class GMHA : MonoBehaviour
         ch[1] = result + cho;
         ch[2] = result +cho1;
         // Equal offsets would show the same wrong value twice; e.g. result 20 with cho = cho1 = 4
-        // gives 24 and 24, changed to 24 + a and 28.
+        // gives 24 and 24, changed to 24 + a and 28 + a.
         if (ch[1] == ch[2])
         { 
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
         }
         ShuffleArray<float>(ch);
         // Loops until u, i and j are three distinct indices, so each label shows a different array

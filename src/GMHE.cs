@@ -123,7 +123,7 @@ public class GMHE : MonoBehaviour
         {
 
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
 
         }
         GMHE.ShuffleArray(ch);

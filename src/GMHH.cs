@@ -222,11 +222,11 @@ public class GMHH : MonoBehaviour
         ch[1] = result + cho;
         ch[2] = result + cho1;
         // When cho equals cho1 the two distractors would match; ch[1] then gains a (1..51) and
-        // ch[2] gains cho1 again, so with a=5 and cho=cho1=3 a result of 10 gives 18 and 16.
+        // ch[2] is put cho1 above it, so with a=5 and cho=cho1=3 a result of 10 gives 18 and 21.
         if (ch[1] == ch[2])
         {
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
         }
 
         ShuffleArray(ch);

@@ -103,12 +103,12 @@ public class GMHigh : MonoBehaviour
         ch[0] = result;
         ch[1] = result + cho;
         ch[2] = result + cho1;
-        // Equal offsets would give two identical wrong choices, so both are pushed apart; they
-        // differ afterwards only when a differs from cho1.
+        // Equal offsets would give two identical wrong choices, so both are pushed apart: ch[2]
+        // ends cho1 above ch[1].
         if (ch[1] == ch[2])
         {
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
         }
         ShuffleArray(ch);
         int c1, c2, c3;

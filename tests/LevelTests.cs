@@ -78,15 +78,14 @@ namespace Tests
         {
             MoneySystem.AddMoney(1750 - 15 * coins);
             Do("scene " + level);
+            string[] next = { "EE", "EA", "EH", "HE", "HA", "HH", "CE", "CA", "CH", "End" };
+            var unlocked = typeof(UnlockSystem).GetMethod("Get" + next[System.Array.IndexOf(next, level) + 1]);
             for (int i = 0; i < 15; i++)
             {
                 if (i > 0) NewQuestion();
-                Do("click " + Right());
+                Do("click " + Right(), "frames 1");
+                Assert.Equal(i < 14 ? 0 : 1, (int)unlocked.Invoke(null, null));
             }
-            Do("frames 2");
-            string[] next = { "EE", "EA", "EH", "HE", "HA", "HH", "CE", "CA", "CH", "End" };
-            string unlocked = next[System.Array.IndexOf(next, level) + 1];
-            Assert.Equal(1, (int)typeof(UnlockSystem).GetMethod("Get" + unlocked).Invoke(null, null));
             foreach (int cost in new[] { 250, 500, 1000 })
             {
                 while (Obj("RevivePanel") == null) Do("hit Bullet dart");
