@@ -117,7 +117,7 @@ namespace Example
                 GameObject banana = Banana(s);
                 Set(spawner, "banana", banana);
                 Set(spawner, "banana2", banana);
-                Set(spawner, "bananaclone", UnityEngine.Object.Instantiate(banana));
+                Set(spawner, "bananaclone", UnityEngine.Object.Instantiate(banana, new Vector3(25, -7.25f, -16.82f), Quaternion.identity));
                 s.Add<MonkeyAnimationController>(monkey);
                 var fire = s.Add<Press_Space_to_Fire>(s.Obj("Shooter"), ("Bullet", s.Prefab("Bullet", "dart")), ("Bullet_Forward_Force", 500f));
                 fire.Bullet.AddComponent<Rigidbody>();
