@@ -108,7 +108,7 @@ namespace Example
                 if (!(c is MonoBehaviour) || c.GetType().Assembly == typeof(Engine).Assembly) continue;
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
                 {
-                    if (f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(c) != null) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(c) != null) continue;
                     Type type = f.FieldType;
                     if (type.IsArray && Referable(type.GetElementType()))
                     {
