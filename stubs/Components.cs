@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => Set(name, value);
         public void SetInteger(string name, int value) => Set(name, value);
-        public bool GetBool(string name) => values.TryGetValue(name, out object v) && (bool)v;
-        public int GetInteger(string name) => values.TryGetValue(name, out object v) ? (int)v : 0;
 
         void Set(string name, object value)
         {

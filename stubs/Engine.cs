@@ -25,9 +25,9 @@ namespace UnityEngine
         internal static bool loading;
         static object pendingScene;
 
-        /// <summary>Debug.Log lines, and what was played or set for the screen since it was last shown.</summary>
-        public static readonly List<string> Log = new List<string>();
+        /// <summary>What was played or set for the screen since it was last shown.</summary>
         public static readonly List<string> Events = new List<string>();
+        /// <summary>Where Debug.Log lines go.</summary>
         public static Action<string> Output;
         public static bool QuitRequested;
 
@@ -53,7 +53,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToArray()) go.Remove();
             objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
-            Log.Clear(); Events.Clear(); GUI.boxes.Clear(); Input.Clear();
+            Events.Clear(); GUI.boxes.Clear(); Input.Clear();
             SimpleGesture.callbacks.Clear();
             PlayerPrefs.Forget();
             Time.timeScale = 1; Time.deltaTime = 0; clock = 0; frame = 0;
@@ -201,11 +201,7 @@ namespace UnityEngine
     {
         public static void Log(object message) => Write("" + message);
         public static void LogError(object message) => Write("Error: " + message);
-        static void Write(string line)
-        {
-            Engine.Log.Add(line);
-            Engine.Output?.Invoke(line);
-        }
+        static void Write(string line) => Engine.Output?.Invoke(line);
     }
 
     public static class Application
@@ -217,7 +213,6 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     /// <summary>Kept in a plain text file of key=value lines: the one PLAYERPREFS names, else PlayerPrefs.txt.</summary>

@@ -18,7 +18,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     /// <summary>A rotation kept as Euler angles in degrees, applied z, then x, then y, as in Unity.</summary>
@@ -46,7 +45,6 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1);
         public static Color blue => new Color(0, 0, 1);
         public static Color yellow => new Color(1, 0.92f, 0.016f);
-        public override string ToString() => $"RGBA({r:0.00}, {g:0.00}, {b:0.00}, {a:0.00})";
     }
 
     public struct Rect
