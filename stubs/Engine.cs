@@ -164,8 +164,7 @@ namespace UnityEngine
         public static void Send(MonoBehaviour b, string message, params object[] args)
         {
             MethodInfo m = FindMethod(b.GetType(), message);
-            if (m != null && m.DeclaringType.Assembly != typeof(Engine).Assembly)
-                Call(b, m, m.GetParameters().Length == 0 ? null : args);
+            if (m != null) Call(b, m, m.GetParameters().Length == 0 ? null : args);
         }
 
         static void Call(object target, MethodInfo m, object[] args)

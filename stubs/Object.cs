@@ -44,7 +44,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject copy = source.CloneInto(parent, true);
+            GameObject copy = source.CloneInto(parent);
             copy.name = source.name + "(Clone)";
             copy.AwakeAll();
             return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
@@ -132,10 +132,9 @@ namespace UnityEngine
         }
 
         /// <summary>Copies this object, its components with their field values and its children.</summary>
-        internal GameObject CloneInto(Transform parent, bool inScene)
+        internal GameObject CloneInto(Transform parent)
         {
             var copy = new GameObject(name) { tag = tag, active = active };
-            if (!inScene) copy.LeaveScene();
             copy.transform.parent = parent;
             copy.transform.position = transform.position;
             copy.transform.rotation = transform.rotation;
@@ -143,7 +142,7 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (!(c is Transform) && !c.destroyed) copy.components.Add(c.CopyFor(copy));
             foreach (Transform child in transform.children.ToArray())
-                child.gameObject.CloneInto(copy.transform, inScene);
+                child.gameObject.CloneInto(copy.transform);
             return copy;
         }
 
