@@ -89,7 +89,8 @@ namespace UnityEngine
             foreach (GameObject go in objects.Skip(first).ToArray()) go.AwakeAll();
         }
 
-        /// <summary>Runs one frame: Start, Update, invokes, coroutines, LateUpdate, OnGUI, then destroys and scene loads.</summary>
+        /// <summary>Runs one frame: Start, Update, invokes, coroutines, LateUpdate, OnGUI, then destroys and scene loads;
+        /// a scene loaded here runs its first frame before the host goes on, as no input reaches it before that in Unity.</summary>
         public static void Frame()
         {
             frame++;
@@ -120,7 +121,9 @@ namespace UnityEngine
                 d.obj.Remove();
             }
             Input.EndFrame();
-            if (pendingScene != null) LoadScene(pendingScene);
+            if (pendingScene == null) return;
+            LoadScene(pendingScene);
+            Frame();
         }
 
         /// <summary>Calls OnApplicationQuit on every script and saves PlayerPrefs, as Unity does on quit.</summary>

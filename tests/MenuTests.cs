@@ -81,12 +81,15 @@ namespace Tests
         [Fact]
         public void Reset_progress_and_cheat_mode()
         {
-            Do("click togglefirsttime", "click Toggleoption", "click CheatMode", "frames 30");
-            Assert.Equal(0, Scene());
+            Do("click togglefirsttime", "click Toggleoption", "click CheatMode", "click Enterframe", "click HighSchool");
+            Assert.True(Interactable("HEasy") && Interactable("HAverage") && Interactable("HHard"));
+            Do("click high", "click ToggleShop");
+            Assert.Equal("99999", Text("Money"));
+            Do("frames 30");
             Assert.All(new[] { "EA", "EH", "HE", "HA", "HH", "CE", "CA", "CH" }, l => Assert.Equal(1, (int)typeof(UnlockSystem).GetMethod("Get" + l).Invoke(null, null)));
             Assert.Equal(99999, MoneySystem.GetMoney());
             Assert.Equal((16, 600), (LevelSystem.GetCurrentLevel(), LevelSystem.GetCurrentExp()));
-            Do("click Enterframe", "click College");
+            Do("click main", "click Enterframe", "click College");
             Assert.True(Interactable("CHard"));
 
             UnlockSystem.UnlockEquipment(3);
