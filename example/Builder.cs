@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -55,7 +56,7 @@ namespace Example
         public static Action Call(object target, string method, params object[] args) => () =>
         {
             try { target.GetType().GetMethod(method).Invoke(target, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Throw(e.InnerException); }
         };
 
         /// <summary>Blank objects for the named fields of a script, made under parent.</summary>
