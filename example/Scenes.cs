@@ -178,20 +178,26 @@ namespace Example
 
         static void EndScreen(Builder s, Component end)
         {
-            GameObject revive = s.Obj("RevivePanel", null, false), endObject = s.Obj("END"), notice = s.Obj("Notice", null, false);
-            s.Add<CanvasGroup>(endObject).interactable = false;
-            s.Add<Animation>(endObject);
-            GameObject panel = s.Obj("EndPanel", endObject, false);
+            GameObject revive = s.Obj("RevivePanel", null, false), panel = EndPanel(s, end), notice = s.Obj("Notice", null, false);
             Set(end, "Retrypanel", revive);
-            Set(end, "ui1", panel);
             Set(end, "notf", notice);
             s.Under(revive, end, "costtoretry", "retryleft", "Timer1");
             Set(end, "revivebutton", s.Button("revivebutton", revive, Call(end, "Revive")));
             s.Button("SkipCountdown", revive, Call(end, "SkipCountdown"));
             s.Under(panel, end, "factsText", "progText", "Score", "countdownText", "EXP", "Leveltext", "txtlvl", "txtExp", "tempText");
+            s.Button("go", notice, Call(end, "go"));
+        }
+
+        /// <summary>The end panel, hidden at first under END, with its retry and main buttons.</summary>
+        static GameObject EndPanel(Builder s, Component end)
+        {
+            GameObject endObject = s.Obj("END"), panel = s.Obj("EndPanel", endObject, false);
+            s.Add<CanvasGroup>(endObject).interactable = false;
+            s.Add<Animation>(endObject);
+            Set(end, "ui1", panel);
             s.Button("retry", panel, Call(end, "retry"));
             s.Button("main", panel, Call(end, "main"));
-            s.Button("go", notice, Call(end, "go"));
+            return panel;
         }
 
         /// <summary>What else is on a level's screen: the goal label, the facts, the fader, pause, the camera and the helper buttons.</summary>
@@ -237,13 +243,7 @@ namespace Example
             Question(s, gm);
             foreach (string sound in new[] { "Correct", "Fail" }) s.Add<AudioSource>(s.Obj(sound));
             for (int i = 1; i <= 3; i++) s.Image("Life" + i, null);
-            GameObject endObject = s.Obj("END"), panel = s.Obj("EndPanel", endObject, false);
-            s.Add<CanvasGroup>(endObject).interactable = false;
-            s.Add<Animation>(endObject);
-            Set(end, "ui1", panel);
-            s.Under(panel, end, "factsText");
-            s.Button("retry", panel, Call(end, "retry"));
-            s.Button("main", panel, Call(end, "main"));
+            s.Under(EndPanel(s, end), end, "factsText");
             s.Add<GameMaster>(s.Obj("GameMaster"), ("offsetY", 40f));
             s.Add<CameraFollow>(s.Obj("Main Camera"), ("xMin", -5f), ("xMax", 500f), ("yMin", -12f), ("yMax", 12f));
             s.Fill();
