@@ -330,10 +330,8 @@ public class ENDCA : MonoBehaviour
 
         while (true)
         {
-            // Ticks about once per frame and subtracts 0.04 each time, so 5 s takes 125 ticks;
-            // real duration depends on frame rate, about 5 s at 25 fps.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft = timeLeft - 0.04f;
+            yield return null;
+            timeLeft = timeLeft - Time.unscaledDeltaTime;
 
         }
     }

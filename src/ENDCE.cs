@@ -250,9 +250,8 @@ public class ENDCE : MonoBehaviour
     {
         while (true)
         {
-            // Each step waits about one frame and takes off 0.04 per frame, as in TimerCA.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
 
         }
     }

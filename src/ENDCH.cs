@@ -246,9 +246,8 @@ public class ENDCH : MonoBehaviour
     {
         while (true)
         {
-            // Takes 0.04 per frame, which makes the 5-second countdown depend on frame rate.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
 

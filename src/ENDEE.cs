@@ -272,8 +272,8 @@ public class ENDEE : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
 
     }

@@ -267,9 +267,8 @@ public class ENDEH : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForSeconds(Time.deltaTime);
-            // timeLeft drops 0.04 per wait, so a full 5 takes 125 steps.
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
 

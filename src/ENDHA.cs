@@ -255,7 +255,7 @@ public class ENDHA : MonoBehaviour
     
 
     /// <summary>
-    /// 5 divided by 0.04 is 125 steps, one per frame, which is about 2 seconds at 60 fps.
+    /// Counts 5 seconds of real time down, whatever the frame rate and time scale.
     /// </summary>
     void StartCountdown()
     {
@@ -274,8 +274,8 @@ public class ENDHA : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForSeconds( Time.deltaTime );
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
 

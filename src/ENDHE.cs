@@ -285,10 +285,8 @@ public class ENDHE : MonoBehaviour {
     {
         while (true)
         {
-            // Each step removes a fixed 0.04 however long the wait took, so the real duration
-            // depends on frame rate.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
 
         }
 

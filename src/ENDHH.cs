@@ -254,9 +254,8 @@ public class ENDHH : MonoBehaviour
     {
         while (true)
         {
-            // One frame per step, so the countdown speed follows the frame rate.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
 

@@ -346,7 +346,7 @@ public class Mainmenu : MonoBehaviour
     public void elem()
     {
         // Flipping SelectLevel in both branches swaps it with the inner panel. UnlockElem runs
-        // after the panel is shown because GameObject.Find only finds active objects.
+        // only while the panel is shown because GameObject.Find only finds active objects.
         Elementaryinner.SetActive(!Elementaryinner.activeSelf);
         if (Elementaryinner.activeSelf)
         {
@@ -357,7 +357,7 @@ public class Mainmenu : MonoBehaviour
             SelectLevel.SetActive(!SelectLevel.activeSelf);
             
         }
-        UnlockElem();
+        if (Elementaryinner.activeSelf) UnlockElem();
     }
     /// <summary>
     /// All three easy choices load scene 14. They differ only by the key saved just before the
@@ -390,7 +390,7 @@ public class Mainmenu : MonoBehaviour
             SelectLevel.SetActive(!SelectLevel.activeSelf);
            
         }
-        UnlockHighSchool();
+        if (HighSchoolinner.activeSelf) UnlockHighSchool();
     }
     public void HighSchooleasy()
     {
@@ -422,7 +422,7 @@ public class Mainmenu : MonoBehaviour
             SelectLevel.SetActive(!SelectLevel.activeSelf);
            
         }
-        UnlockCollege();
+        if (Collegeinner.activeSelf) UnlockCollege();
     }
     public void collegeeasy()
     {
@@ -453,7 +453,7 @@ public class Mainmenu : MonoBehaviour
     public void Enterframe()
     {
         SelectLevel.SetActive(!SelectLevel.activeSelf);
-        UnlockLevel();
+        if (SelectLevel.activeSelf) UnlockLevel();
     }
 
 

@@ -157,16 +157,18 @@ public class MonkeyAnimationController : MonoBehaviour {
     }
 
     /// <summary>
-    /// These toggle rather than set, so two calls before the next Update cancel out.
+    /// Jumping and Sliding set their flag, since one swipe reaches them both through the gesture
+    /// callback and through checkTouch. The others toggle, so two calls before the next Update
+    /// cancel out.
     /// </summary>
     public void Jumping()
     {
-        istrigger = !istrigger;
+        istrigger = true;
     }
 
     public void Sliding()
     {
-        isslide = !isslide;
+        isslide = true;
     }
 
     public void Hittree()

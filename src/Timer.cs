@@ -3,8 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Ten-second countdown for GMEE. timeLeft is not refilled at zero, so Default is called every
-/// frame until ResetTime runs.
+/// Ten-second countdown for GMEE. At zero it calls Default once and refills to 10.
 /// </summary>
 public class Timer : MonoBehaviour
 {
@@ -17,6 +16,7 @@ public void Start()
 {
         totaltime = 10;
         timeLeft = 10;
+        StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
 }
@@ -29,6 +29,7 @@ void Update()
             StopCoroutine("LoseTime");
             countdownText.text = "Times Up!";
             GameObject.Find("_GM").GetComponent<GMEE>().Default();
+            timeLeft = 10;
         }
 
         Timer1.value = CalculatedTime();
@@ -45,8 +46,8 @@ void Update()
     {
         while (true)
         {
-            yield return new WaitForSeconds( Time.deltaTime );
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
     public void ResetTime()

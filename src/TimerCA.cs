@@ -58,10 +58,8 @@ public class TimerCA : MonoBehaviour
     {
         while (true)
         {
-            // Each step waits about one frame, so 0.04 is taken off per frame and the real
-            // duration depends on the frame rate.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
 
         }
     }

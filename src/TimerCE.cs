@@ -49,10 +49,8 @@ public class TimerCE : MonoBehaviour
     {
         while (true)
         {
-            // Each wait lasts one frame and takes off 0.04, so the countdown follows frame rate,
-            // not real seconds.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
     public void ResetTime()

@@ -47,8 +47,8 @@ public class TimerCH : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
 

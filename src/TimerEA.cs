@@ -50,10 +50,8 @@ public class TimerEA : MonoBehaviour
     {
         while (true)
         {
-            // Drops 0.04 each wait. Waits are about one frame long, so the real speed depends on
-            // frame rate and time scale.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
 
     }

@@ -39,10 +39,8 @@ public class TimerEE : MonoBehaviour
     }
     IEnumerator LoseTime() {
         while(true) {
-            // Takes 0.04 per frame-length wait, so the real duration depends on frame rate and
-            // time scale.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft = timeLeft - 0.04f; 
+            yield return null;
+            timeLeft = timeLeft - Time.unscaledDeltaTime; 
         }
     }
 

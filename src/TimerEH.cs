@@ -49,10 +49,8 @@ void Update()
     {
         while (true)
         {
-            // Waits about one frame per step and takes 0.04 each step, so the drain rate follows
-            // the frame rate. WaitForSeconds uses scaled time, so slow motion slows the drain.
-            yield return new WaitForSeconds( Time.deltaTime );
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
     public void ResetTime()

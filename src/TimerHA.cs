@@ -39,15 +39,15 @@ public class TimerHA : MonoBehaviour
     }
 
     /// <summary>
-    /// Subtracts 0.04 per wait, so the real drain rate depends on frame time.
+    /// Subtracts each frame's real time, so the countdown lasts 10 seconds whatever the frame rate.
     /// </summary>
     IEnumerator LoseTime()
     {
         while (true)
         {
             
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
         
     }

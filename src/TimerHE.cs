@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Question countdown: 10 units of time that drain at 0.04 per coroutine step.
+/// Question countdown: 10 seconds of real time, drained each frame.
 /// </summary>
 public class TimerHE : MonoBehaviour
 {
@@ -46,10 +46,8 @@ public class TimerHE : MonoBehaviour
     {
         while (true)
         {
-            // Waits about one frame, so the drain rate follows frame rate rather than real
-            // seconds.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
     }
     public void ResetTime()

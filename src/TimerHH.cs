@@ -48,10 +48,8 @@ public class TimerHH : MonoBehaviour
         while (true)
         {
 
-            // Subtracts a fixed 0.04 per wait of one frame time, so the speed of the countdown
-            // depends on frame rate rather than real seconds.
-            yield return new WaitForSeconds(Time.deltaTime);
-            timeLeft -= 0.04f;
+            yield return null;
+            timeLeft -= Time.unscaledDeltaTime;
         }
 
 

@@ -412,6 +412,7 @@ public class UnlockSystem : MonoBehaviour
         instance.unlockCE -= instance.unlockCE;
         instance.unlockCA -= instance.unlockCA;
         instance.unlockCH -= instance.unlockCH;
+        instance.unlockEnd -= instance.unlockEnd;
         instance.Equip1 -= instance.Equip1;
         instance.Equip2 -= instance.Equip2;
         instance.Equip3 -= instance.Equip3;

@@ -94,6 +94,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
+            Time.unscaledDeltaTime = FrameLength;
             Time.deltaTime = FrameLength * Time.timeScale;
             clock += Time.deltaTime;
             foreach (MonoBehaviour b in Behaviours())
@@ -197,6 +198,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
     }
 
     public static class Debug

@@ -36,7 +36,10 @@ namespace Tests
             Assert.Equal(2, Value<int>(Script("GM" + level), "life"));
 
             NewQuestion();
-            Do("wait 11");
+            Do("wait 9");
+            Assert.InRange(Value<float>(Script("Timer" + level), "timeLeft"), 0.9f, 1.1f);
+            Assert.Null(Obj("Bullet(Clone)"));
+            Do("wait 2.5");
             Assert.NotNull(Obj("Bullet(Clone)"));
             Do("hit Bullet dart", "hit Col");
             Assert.Equal(1, Value<int>(Script("GM" + level), "life"));
@@ -90,7 +93,7 @@ namespace Tests
             {
                 while (Obj("RevivePanel") == null) Do("hit Bullet dart");
                 Assert.Equal(cost.ToString(), Text("costtoretry"));
-                Do("click revivebutton", "wait 2.1");
+                Do("wait 4.5", "click revivebutton", "wait 2.1");
                 Assert.Equal(1, Value<int>(Script("GM" + level), "life"));
             }
             Assert.Equal(0, MoneySystem.GetMoney());

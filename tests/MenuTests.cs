@@ -91,6 +91,7 @@ namespace Tests
             Assert.Equal((16, 600), (LevelSystem.GetCurrentLevel(), LevelSystem.GetCurrentExp()));
             Do("click main", "click Enterframe", "click College");
             Assert.True(Interactable("CHard"));
+            Assert.DoesNotContain("Error", Do("click college", "click elem", "click elem", "click HighSchool", "click high", "click Enterframe"));
 
             UnlockSystem.UnlockEquipment(3);
             Do("scene Mainmenu", "click Toggleoption", "click DeleteAll", "frames 2");

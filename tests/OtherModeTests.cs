@@ -40,9 +40,10 @@ namespace Tests
             Assert.Equal(7, MoneySystem.GetMoney());
             Assert.Single(Choices(), "");
             Assert.Contains("buyskip is not interactable", Do("click buyskip"));
-            Do("wait 6.2");
-            Assert.Contains(Engine.Objects, o => o.name == "countdownText" && o.GetComponent<UnityEngine.UI.Text>().text == "Times Up!");
-            Assert.NotNull(Obj("Bullet(Clone)"));
+            Do("wait 3");
+            NewQuestion();
+            Do("wait 8.2");
+            Assert.Single(Engine.Objects, o => o.name == "Bullet(Clone)");
         }
 
         [Fact]

@@ -60,7 +60,7 @@ namespace Tests
             Assert.Equal(("250", "Revives left: 3 "), (Text("costtoretry"), Text("retryleft")));
             Assert.Contains("revivebutton is not interactable", Do("click revivebutton"));
             Assert.Null(Obj("EndPanel"));
-            Do("wait 2.6");
+            Do("wait 5.1");
             Assert.Null(Obj("RevivePanel"));
             Assert.NotNull(Obj("EndPanel"));
             Assert.Equal(100, MoneySystem.GetMoney());
@@ -70,7 +70,7 @@ namespace Tests
         public void A_wrong_answer_is_charged_once_even_when_time_runs_out()
         {
             Do("scene CE");
-            Do("click " + Wrong(), "wait 6");
+            Do("click " + Wrong(), "wait 11");
             Assert.Single(Engine.Objects, o => o.name == "Bullet(Clone)");
             Assert.Equal(3, Value<int>(Script("GMCE"), "life"));
             Do("hit Bullet dart");

@@ -52,6 +52,9 @@ namespace Tests
             Do("scene EE");
             Assert.Contains("animator monkey: IsJumping = True", Do("swipe up", "show"));
             Assert.Contains("animator monkey: IsJumping = False", Do("frames 1", "show"));
+            Do("touch up");
+            SimpleGesture.Emit(100, 300);
+            Assert.Contains("animator monkey: IsJumping = True", Do("frames 1", "show"));
             Assert.Contains("animator monkey: IsSlide = True", Do("touch down", "frames 1", "show"));
             Assert.Contains("animator monkey: IsSlide = False", Do("frames 1", "show"));
             Assert.Contains("animator monkey: IsSlide = True", Do("swipe down", "show"));
