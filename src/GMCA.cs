@@ -321,9 +321,9 @@ public class GMCA : MonoBehaviour
 
     public void Ch1()
     {
-        // The text must be a plain integer. After half() clears a button, its text is empty and
-        // int.Parse throws on a press.
-        answer = int.Parse(ch1.text);
+        // The text must be a plain integer. After half() clears a button, its text is empty and a
+        // press on it does nothing.
+        if (!int.TryParse(ch1.text, out answer)) return;
         // This compares an int with a float. It is exact here because result is always whole.
         if(answer == result )
         {
@@ -378,7 +378,7 @@ public class GMCA : MonoBehaviour
 
     public void Ch2()
     {
-        answer = int.Parse(ch2.text);
+        if (!int.TryParse(ch2.text, out answer)) return;
         if (answer == result)
         {
             
@@ -424,7 +424,7 @@ public class GMCA : MonoBehaviour
 
     public void Ch3()
     {
-        answer = int.Parse(ch3.text);
+        if (!int.TryParse(ch3.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -547,6 +547,7 @@ public class GMCA : MonoBehaviour
 
         animations.Play("Fadeout");
         timeManager.ResumeNormal();
+        GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
 
         answer = 0;
         

@@ -266,7 +266,7 @@ public class GMCE : MonoBehaviour
     {
         // The button text is parsed back to an integer and compared to the float result; this
         // works because results are whole numbers.
-        answer = int.Parse(ch1.text);
+        if (!int.TryParse(ch1.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -302,7 +302,7 @@ public class GMCE : MonoBehaviour
     }
     public void Ch2()
     {
-        answer = int.Parse(ch2.text);
+        if (!int.TryParse(ch2.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -339,7 +339,7 @@ public class GMCE : MonoBehaviour
 
     public void Ch3()
     {
-        answer = int.Parse(ch3.text);
+        if (!int.TryParse(ch3.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -426,6 +426,7 @@ public class GMCE : MonoBehaviour
         skipquestion = true;
         animations.Play("Fadeout");
         timeManager.ResumeNormal();
+        GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
         answer = 0;
     }
     /// <summary>

@@ -271,7 +271,7 @@ public class GMCH : MonoBehaviour
     {
         // The int choice is compared with the float result. This is exact because all results are
         // whole numbers.
-        answer = int.Parse(ch1.text);
+        if (!int.TryParse(ch1.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -308,7 +308,7 @@ public class GMCH : MonoBehaviour
     }
     public void Ch2()
     {
-        answer = int.Parse(ch2.text);
+        if (!int.TryParse(ch2.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -343,7 +343,7 @@ public class GMCH : MonoBehaviour
     }
     public void Ch3()
     {
-        answer = int.Parse(ch3.text);
+        if (!int.TryParse(ch3.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -439,6 +439,7 @@ public class GMCH : MonoBehaviour
         skipquestion = true;
         animations.Play("Fadeout");
         timeManager.ResumeNormal();
+        GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
         answer = 0;
     }
     /// <summary>

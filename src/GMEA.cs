@@ -155,7 +155,7 @@ public class GMEA : MonoBehaviour
 	//Button choices
 	public void Ch1()
 	{
-			answer =  int.Parse(ch1.text);
+			if (!int.TryParse(ch1.text, out answer)) return;
 			if(answer == result)
 			{
 					Debug.Log("Correct");
@@ -189,7 +189,7 @@ public class GMEA : MonoBehaviour
 	}
 	public void Ch2()
 	{
-			answer =  int.Parse(ch2.text);
+			if (!int.TryParse(ch2.text, out answer)) return;
 			if(answer == result)
 			{
 					Debug.Log("Correct");
@@ -225,7 +225,7 @@ public class GMEA : MonoBehaviour
 
 	public void Ch3()
 	{
-			answer =  int.Parse(ch3.text);
+			if (!int.TryParse(ch3.text, out answer)) return;
 			if(answer == result)
 			{
 					Debug.Log("Correct");
@@ -310,6 +310,7 @@ public class GMEA : MonoBehaviour
 		skipquestion = true;
 		animations.Play("Fadeout");//FadeOut anim
 		timeManager.ResumeNormal();
+		GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
 		answer = 0;
 	}
 
@@ -377,7 +378,7 @@ public class GMEA : MonoBehaviour
 				int temp = MoneySystem.GetMoney();
 				int neg = -temp;
 				MoneySystem.AddMoney(neg);
-				plus.text = "-" + neg.ToString();
+				plus.text = "-" + temp.ToString();
 				Anim.GetComponent<Animator>().SetInteger("Add", 2);
 				Invoke("correct",1f);
 		}

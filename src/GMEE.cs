@@ -171,8 +171,8 @@ public class GMEE : MonoBehaviour
 	//Button choices
 	public void Ch1()
 	{
-			// Throws on an empty button, which half() leaves behind when it clears a choice.
-			answer =  int.Parse(ch1.text);
+			// An empty button, which half() leaves behind when it clears a choice, does nothing.
+			if (!int.TryParse(ch1.text, out answer)) return;
 
 			// Ch1, Ch2 and Ch3 repeat the same scoring; keep them in step when changing one.
 			if(answer == result)
@@ -212,7 +212,7 @@ public class GMEE : MonoBehaviour
 	}
 	public void Ch2()
 	{
-			answer =  int.Parse(ch2.text);
+			if (!int.TryParse(ch2.text, out answer)) return;
 			if(answer == result)
 			{
 					Debug.Log("Correct");
@@ -248,7 +248,7 @@ public class GMEE : MonoBehaviour
 
 	public void Ch3()
 	{
-			answer =  int.Parse(ch3.text);
+			if (!int.TryParse(ch3.text, out answer)) return;
 			if(answer == result)
 			{
 					Debug.Log("Correct");
@@ -343,6 +343,7 @@ public class GMEE : MonoBehaviour
 		skipquestion = true;
 		animations.Play("Fadeout");//FadeOut anim
 		timeManager.ResumeNormal();
+		GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
 		answer = 0;
 	}
 
@@ -418,8 +419,7 @@ public class GMEE : MonoBehaviour
 				int temp = MoneySystem.GetMoney();
 				int neg = -temp;
 				MoneySystem.AddMoney(neg);
-				// neg is negative here, so the label reads with a double minus sign.
-				plus.text = "-" + neg.ToString();
+				plus.text = "-" + temp.ToString();
 				Anim.GetComponent<Animator>().SetInteger("Add", 2);
 				Invoke("correct",1f);
 		}

@@ -130,7 +130,7 @@ public class GMEH : MonoBehaviour
         if (ch[1] == ch[2])
         {
             ch[1] = ch[1] + a;
-            ch[2] = ch[2] + cho1;
+            ch[2] = ch[1] + cho1;
         }
         ShuffleArray(ch);
         int n, c, q;
@@ -163,7 +163,7 @@ public class GMEH : MonoBehaviour
     /// </summary>
     public void Ch1()
     {
-        answer = int.Parse(ch1.text);
+        if (!int.TryParse(ch1.text, out answer)) return;
         if (answer == result)
         {
             UnityEngine.Debug.Log("Correct");
@@ -202,7 +202,7 @@ public class GMEH : MonoBehaviour
     }
     public void Ch2()
     {
-        answer = int.Parse(ch2.text);
+        if (!int.TryParse(ch2.text, out answer)) return;
         if (answer == result)
         {
             UnityEngine.Debug.Log("Correct");
@@ -240,7 +240,7 @@ public class GMEH : MonoBehaviour
     }
     public void Ch3()
     {
-        answer = int.Parse(ch3.text);
+        if (!int.TryParse(ch3.text, out answer)) return;
         if (answer == result)
         {
 
@@ -333,12 +333,13 @@ public class GMEH : MonoBehaviour
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
         resultNow.text = "Skipped !";
         Invoke("correct", 1f);
-        plus.text = "+5";
+        plus.text = "+" + money / 2;
         LevelSystem.AddCurrentExp(20);
         MoneySystem.AddMoney(money/2);
         skipquestion = true;
         animations.Play("Fadeout");
         timeManager.ResumeNormal();
+        UnityEngine.GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
         answer = 0;
     }
     /// <summary>
@@ -413,7 +414,7 @@ public class GMEH : MonoBehaviour
 
 
             MoneySystem.AddMoney(b);
-            plus.text = "-" + b;
+            plus.text = "-" + a;
             Anim.GetComponent<Animator>().SetInteger("Add", 2);
             Invoke("correct", 1f);
         }

@@ -217,8 +217,8 @@ public class GMHA : MonoBehaviour
 
     public void Ch1()
     {
-        // Labels hold whole numbers here; int.Parse throws if this label was blanked by half().
-        answer=int.Parse(ch1.text);
+        // Labels hold whole numbers here; a label blanked by half() is not an answer.
+        if (!int.TryParse(ch1.text, out answer)) return;
         
         // The int answer is compared with the float result; all cases produce whole values, so the
         // comparison is exact.
@@ -264,7 +264,7 @@ public class GMHA : MonoBehaviour
     public void Ch2()
     {
 
-        answer = int.Parse(ch2.text);
+        if (!int.TryParse(ch2.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -300,7 +300,7 @@ public class GMHA : MonoBehaviour
     }
     public void Ch3()
     {
-        answer = int.Parse(ch3.text);
+        if (!int.TryParse(ch3.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -394,6 +394,7 @@ public class GMHA : MonoBehaviour
         skipquestion = true;
         animations.Play("Fadeout");
         timeManager.ResumeNormal();
+        GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
         answer = 0;
     }
     /// <summary>

@@ -161,9 +161,9 @@ public class GMHE : MonoBehaviour
 
     public void Ch1()
     {
-        // The button text must be a whole number; after half() blanks a choice, parsing the empty
-        // text throws a FormatException.
-        answer = int.Parse(ch1.text);
+        // The button text must be a whole number; after half() blanks a choice, a press on the
+        // empty text does nothing.
+        if (!int.TryParse(ch1.text, out answer)) return;
         // Comparison is int against float; results are whole because d, a and the offsets are
         // whole numbers.
         if (answer == result)
@@ -208,7 +208,7 @@ public class GMHE : MonoBehaviour
 
     public void Ch2()
     {
-        answer = int.Parse(ch2.text);
+        if (!int.TryParse(ch2.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -248,7 +248,7 @@ public class GMHE : MonoBehaviour
 
     public void Ch3()
     {
-        answer = int.Parse(ch3.text);
+        if (!int.TryParse(ch3.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -351,6 +351,7 @@ public class GMHE : MonoBehaviour
         skipquestion = true;
         animations.Play("Fadeout");
         timeManager.ResumeNormal();
+        GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
         answer = 0;
     }
 

@@ -258,9 +258,8 @@ public class GMHH : MonoBehaviour
     //Lists all the buttons with answer and correct answer,wrong answer details
     public void Ch1()
     {
-        // int.Parse throws on an empty string, so a button whose text half() blanked must not
-        // reach this handler.
-        answer = int.Parse(ch1.text);
+        // A button whose text half() blanked is not an answer, so a press on it does nothing.
+        if (!int.TryParse(ch1.text, out answer)) return;
 
         // Comparison is int against float; results stay whole because every operand is an integer
         // value.
@@ -302,7 +301,7 @@ public class GMHH : MonoBehaviour
 
     public void Ch2()
     {
-        answer = int.Parse(ch2.text);
+        if (!int.TryParse(ch2.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -339,7 +338,7 @@ public class GMHH : MonoBehaviour
 
     public void Ch3()
     {
-        answer = int.Parse(ch3.text);
+        if (!int.TryParse(ch3.text, out answer)) return;
         if (answer == result)
         {
             Debug.Log("Correct");
@@ -435,6 +434,7 @@ public class GMHH : MonoBehaviour
         skipquestion = true;
         animations.Play("Fadeout");
         timeManager.ResumeNormal();
+        GameObject.Find("Question Generator").GetComponent<CanvasGroup>().interactable = false;
         answer = 0;
 
     }

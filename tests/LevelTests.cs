@@ -63,10 +63,12 @@ namespace Tests
             Do("click Half");
             Assert.Single(Choices(), "");
             Assert.Contains(Answer().ToString(), Choices());
+            Assert.DoesNotContain("Error", Do("click Ch" + (System.Array.IndexOf(Choices(), "") + 1)));
             Do("wait 3", "click Time1");
             Assert.InRange(Value<float>(Script("Timer" + level), "timeLeft"), 9.9f, 10f);
             int exp = LevelSystem.GetCurrentExp();
             Do("click Skip");
+            Assert.Contains("is not interactable", Do("click " + Right()));
             Assert.InRange(MoneySystem.GetMoney(), coins / 2, coins / 2 + 1);
             Assert.True(LevelSystem.GetCurrentExp() > exp);
             Assert.Null(Obj("Skip"));

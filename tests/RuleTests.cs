@@ -46,7 +46,7 @@ namespace Tests
             Do("scene EH", "hit Col");
             Assert.Equal(("-5", 3), (Text("plus"), MoneySystem.GetMoney()));
             Do("hit Col1");
-            Assert.Equal(("--3", 0), (Text("plus"), MoneySystem.GetMoney()));
+            Assert.Equal(("-3", 0), (Text("plus"), MoneySystem.GetMoney()));
             Assert.Equal(3, Value<int>(Script("GMEH"), "life"));
             Do("hit Col");
             Assert.Equal(2, Value<int>(Script("GMEH"), "life"));
