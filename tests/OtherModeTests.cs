@@ -43,6 +43,7 @@ namespace Tests
             Do("wait 3");
             NewQuestion();
             Do("wait 8.2");
+            // One dart at Timer's ten seconds; TimerEE was restarted by the new question.
             Assert.Single(Engine.Objects, o => o.name == "Bullet(Clone)");
         }
 
