@@ -35,8 +35,8 @@ public class END : MonoBehaviour
     {
         // The score is read again every frame so the board shows the latest total.
         gm = GameObject.Find("_GM");
-        int s = gm.GetComponent<GM>().score;
-        factsText.text = s.ToString();
+        int score = gm.GetComponent<GM>().score;
+        factsText.text = score.ToString();
 
 
     }

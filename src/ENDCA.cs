@@ -114,7 +114,7 @@ public class ENDCA : MonoBehaviour
 
             gm.GetComponent<GMCA>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMCA>().resultNow.text = NotificationSystem.GetMessege()+" College Hard";
-            gm.GetComponent<GMCA>().resultNow2.text = gm.GetComponent<GMCA>().resultNow.text.ToString();
+            gm.GetComponent<GMCA>().resultNow2.text = gm.GetComponent<GMCA>().resultNow.text;
             gm.GetComponent<GMCA>().Invoke("correct", 1f);
 
             UnlockSystem.UnlockCH(1);
@@ -131,7 +131,7 @@ public class ENDCA : MonoBehaviour
             NotificationSystem.Notification(3);
             gm.GetComponent<GMCA>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMCA>().resultNow.text = NotificationSystem.GetMessege();
-            gm.GetComponent<GMCA>().resultNow2.text = gm.GetComponent<GMCA>().resultNow.text.ToString();
+            gm.GetComponent<GMCA>().resultNow2.text = gm.GetComponent<GMCA>().resultNow.text;
             gm.GetComponent<GMCA>().Invoke("correct", 1f);
         }
 
@@ -277,15 +277,15 @@ public class ENDCA : MonoBehaviour
         // reset() clears Isrevie one second later.
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
 
-        float a, b, c;
-        a = GameObject.Find("monkey").transform.position.x;
-        b = GameObject.Find("monkey").transform.position.y;
-        c = GameObject.Find("monkey").transform.position.z;
+        float x, y, z;
+        x = GameObject.Find("monkey").transform.position.x;
+        y = GameObject.Find("monkey").transform.position.y;
+        z = GameObject.Find("monkey").transform.position.z;
 
 
 
         // Keeps x and z but puts the monkey at a fixed height.
-        GameObject.Find("monkey").transform.position = new Vector3(a, -9.71f, c);
+        GameObject.Find("monkey").transform.position = new Vector3(x, -9.71f, z);
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
         // The next retriesleft call then picks the higher cost.
         revivetries = revivetries - 1;

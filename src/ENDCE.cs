@@ -61,12 +61,12 @@ public class ENDCE : MonoBehaviour
     void Update()
     {
         gm = GameObject.Find("_GM");
-        int s = gm.GetComponent<GMCE>().score;
-        factsText.text = s.ToString();
+        int score = gm.GetComponent<GMCE>().score;
+        factsText.text = score.ToString();
 
         currentExp = LevelSystem.GetCurrentExp();
         maxExp = LevelSystem.GetMaxExp();
-        currentScore = s;
+        currentScore = score;
         // This is the target score for unlocking the next mode; the progress bar below is measured
         // against it.
         maxScore = 300;
@@ -82,7 +82,7 @@ public class ENDCE : MonoBehaviour
 
         // Unlocks the next mode once the score reaches 300 and the mode is not yet unlocked; the
         // notification reuses GMCE's result animation.
-        if (s >= 300 && UnlockSystem.GetCA()<=0)
+        if (score >= 300 && UnlockSystem.GetCA()<=0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMCE>().Anim2.GetComponent<Animator>().SetInteger("res", 1);

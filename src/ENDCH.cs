@@ -59,12 +59,12 @@ public class ENDCH : MonoBehaviour
     {
         gm = GameObject.Find("_GM");
 
-        int faxt = gm.GetComponent<GMCH>().score;
-        factsText.text = faxt.ToString();
+        int score = gm.GetComponent<GMCH>().score;
+        factsText.text = score.ToString();
 
         currentExp = LevelSystem.GetCurrentExp();
         maxExp = LevelSystem.GetMaxExp();
-        currentScore = faxt;
+        currentScore = score;
         // The score needed to finish is fixed at 300. The score bar is filled as a percentage of
         // it.
         maxScore = 300f;
@@ -81,12 +81,12 @@ public class ENDCH : MonoBehaviour
 
         // Checking GetEnd before unlocking means this notification fires only once, even though
         // Update runs every frame.
-        if (faxt >= 300 && UnlockSystem.GetEnd() <= 0)
+        if (score >= 300 && UnlockSystem.GetEnd() <= 0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMCH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMCH>().resultNow.text = " You have completed the game";
-            gm.GetComponent<GMCH>().resultNow2.text = gm.GetComponent<GMCH>().resultNow.text.ToString();
+            gm.GetComponent<GMCH>().resultNow2.text = gm.GetComponent<GMCH>().resultNow.text;
             gm.GetComponent<GMCH>().Invoke("correct", 1f);
 
             UnlockSystem.UnlockEnd(1);
@@ -97,7 +97,7 @@ public class ENDCH : MonoBehaviour
             NotificationSystem.Notification(3);
             gm.GetComponent<GMCH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMCH>().resultNow.text = NotificationSystem.GetMessege();
-            gm.GetComponent<GMCH>().resultNow2.text = gm.GetComponent<GMCH>().resultNow.text.ToString();
+            gm.GetComponent<GMCH>().resultNow2.text = gm.GetComponent<GMCH>().resultNow.text;
             gm.GetComponent<GMCH>().Invoke("correct", 1f);
 
         }

@@ -83,13 +83,13 @@ public class ENDEA : MonoBehaviour
     {
         gm = GameObject.Find("_GM");
 
-        int temp = gm.GetComponent<GMEA>().score;
+        int score = gm.GetComponent<GMEA>().score;
 
-        factsText.text = temp.ToString();
+        factsText.text = score.ToString();
         currentExp = LevelSystem.GetCurrentExp();
         maxExp = LevelSystem.GetMaxExp();
 
-        currentScore = temp;
+        currentScore = score;
         // The score goal is fixed at 300. Reaching it unlocks Elementary Hard once, because
         // UnlockEH makes GetEH positive after that.
         maxScore = 300;
@@ -107,12 +107,12 @@ public class ENDEA : MonoBehaviour
 
         Timer1.value = CalculatedTime();
 
-        if (temp >= 300 && UnlockSystem.GetEH() <= 0)
+        if (score >= 300 && UnlockSystem.GetEH() <= 0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMEA>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMEA>().resultNow.text = NotificationSystem.GetMessege() + " Elementary Hard";
-            gm.GetComponent<GMEA>().resultNow2.text = (gm.GetComponent<GMEA>().resultNow.text).ToString();
+            gm.GetComponent<GMEA>().resultNow2.text = gm.GetComponent<GMEA>().resultNow.text;
             gm.GetComponent<GMEA>().Invoke("correct", 1f);
             UnlockSystem.UnlockEH(1);
         }
@@ -124,7 +124,7 @@ public class ENDEA : MonoBehaviour
             NotificationSystem.Notification(3);
             gm.GetComponent<GMEA>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMEA>().resultNow.text = NotificationSystem.GetMessege();
-            gm.GetComponent<GMEA>().resultNow2.text = (gm.GetComponent<GMEA>().resultNow.text).ToString();
+            gm.GetComponent<GMEA>().resultNow2.text = gm.GetComponent<GMEA>().resultNow.text;
             gm.GetComponent<GMEA>().Invoke("correct", 1f);
         }
         Debug.Log("sasasas" + timeLeft);
@@ -228,14 +228,14 @@ public class ENDEA : MonoBehaviour
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
 
-        float a, b, c;
-        a = GameObject.Find("monkey").transform.position.x;
-        b = GameObject.Find("monkey").transform.position.y;
-        c = GameObject.Find("monkey").transform.position.z;
+        float x, y, z;
+        x = GameObject.Find("monkey").transform.position.x;
+        y = GameObject.Find("monkey").transform.position.y;
+        z = GameObject.Find("monkey").transform.position.z;
 
 
         // Moves the monkey back to the fixed running height, keeping its x and z position.
-        GameObject.Find("monkey").transform.position = new Vector3(a, -9.71f, c);
+        GameObject.Find("monkey").transform.position = new Vector3(x, -9.71f, z);
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
         revivetries--;
         // Start resets the countdown to 5 and stopping LoseTime freezes it there until the next

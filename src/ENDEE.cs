@@ -83,13 +83,13 @@ public class ENDEE : MonoBehaviour
     {
         gm = GameObject.Find("_GM");
 
-        int temp = gm.GetComponent<GMEE>().score;
+        int score = gm.GetComponent<GMEE>().score;
 
-        factsText.text = temp.ToString();
+        factsText.text = score.ToString();
         currentExp = LevelSystem.GetCurrentExp();
         maxExp = LevelSystem.GetMaxExp();
 
-        currentScore = temp;
+        currentScore = score;
         // The score goal is fixed at 300. Reaching it unlocks Elementary Average once, because
         // UnlockEA makes GetEA positive after that.
         maxScore = 300;
@@ -107,12 +107,12 @@ public class ENDEE : MonoBehaviour
 
         Timer1.value = CalculatedTime();
 
-        if (temp >= 300 && UnlockSystem.GetEA() <= 0)
+        if (score >= 300 && UnlockSystem.GetEA() <= 0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMEE>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMEE>().resultNow.text = NotificationSystem.GetMessege() + " Elementary Average";
-            gm.GetComponent<GMEE>().resultNow2.text = (gm.GetComponent<GMEE>().resultNow.text).ToString();
+            gm.GetComponent<GMEE>().resultNow2.text = gm.GetComponent<GMEE>().resultNow.text;
             gm.GetComponent<GMEE>().Invoke("correct", 1f);
             UnlockSystem.UnlockEA(1);
         }
@@ -124,7 +124,7 @@ public class ENDEE : MonoBehaviour
             NotificationSystem.Notification(3);
             gm.GetComponent<GMEE>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMEE>().resultNow.text = NotificationSystem.GetMessege();
-            gm.GetComponent<GMEE>().resultNow2.text = (gm.GetComponent<GMEE>().resultNow.text).ToString();
+            gm.GetComponent<GMEE>().resultNow2.text = gm.GetComponent<GMEE>().resultNow.text;
             gm.GetComponent<GMEE>().Invoke("correct", 1f);
         }
         Debug.Log("sasasas" + timeLeft);
@@ -228,14 +228,14 @@ public class ENDEE : MonoBehaviour
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
 
-        float a, b, c;
-        a = GameObject.Find("monkey").transform.position.x;
-        b = GameObject.Find("monkey").transform.position.y;
-        c = GameObject.Find("monkey").transform.position.z;
+        float x, y, z;
+        x = GameObject.Find("monkey").transform.position.x;
+        y = GameObject.Find("monkey").transform.position.y;
+        z = GameObject.Find("monkey").transform.position.z;
 
 
         // Moves the monkey back to the fixed running height, keeping its x and z position.
-        GameObject.Find("monkey").transform.position = new Vector3(a, -9.71f, c);
+        GameObject.Find("monkey").transform.position = new Vector3(x, -9.71f, z);
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
         revivetries--;
         // Start resets the countdown to 5 and stopping LoseTime freezes it there until the next

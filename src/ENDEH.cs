@@ -67,11 +67,11 @@ public class ENDEH : MonoBehaviour
     {
         // Looks up _GM each frame and reads its GMEH score.
         gm = GameObject.Find("_GM");
-        int t = gm.GetComponent<GMEH>().score;
-        factsText.text = "" + t;
+        int score = gm.GetComponent<GMEH>().score;
+        factsText.text = "" + score;
         currentExp = LevelSystem.GetCurrentExp();
         maxExp = LevelSystem.GetMaxExp();
-        currentScore = t;
+        currentScore = score;
         // The score goal is fixed at 300, the same threshold as the unlock check below.
         maxScore = 300;
         Level = LevelSystem.GetCurrentLevel();
@@ -84,14 +84,14 @@ public class ENDEH : MonoBehaviour
 
         // The unlock notice shows only while GetHE() is at most 0; UnlockHE(1) is called in the
         // same branch.
-        if (t >= 300 && UnlockSystem.GetHE() <= 0)
+        if (score >= 300 && UnlockSystem.GetHE() <= 0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMEH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
 
             gm.GetComponent<GMEH>().resultNow.text = NotificationSystem.GetMessege() + " HighSchool Level";
 
-            gm.GetComponent<GMEH>().resultNow2.text = ""+gm.GetComponent<GMEH>().resultNow.text;
+            gm.GetComponent<GMEH>().resultNow2.text = gm.GetComponent<GMEH>().resultNow.text;
             gm.GetComponent<GMEH>().Invoke("correct", 1f);
             UnlockSystem.UnlockHE(1);
         }
@@ -103,7 +103,7 @@ public class ENDEH : MonoBehaviour
             gm.GetComponent<GMEH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMEH>().resultNow.text = NotificationSystem.GetMessege();
 
-            gm.GetComponent<GMEH>().resultNow2.text = "" + gm.GetComponent<GMEH>().resultNow.text;
+            gm.GetComponent<GMEH>().resultNow2.text = gm.GetComponent<GMEH>().resultNow.text;
             gm.GetComponent<GMEH>().Invoke("correct", 1f);
         }
 

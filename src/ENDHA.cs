@@ -70,12 +70,12 @@ public class ENDHA : MonoBehaviour
     void Update()
     {
         gm = GameObject.Find("_GM");
-        int value = gm.GetComponent<GMHA>().score;
-        factsText.text = value.ToString();
+        int score = gm.GetComponent<GMHA>().score;
+        factsText.text = score.ToString();
         currentExp = LevelSystem.GetCurrentExp();
         maxExp = LevelSystem.GetMaxExp();
 
-        currentScore = value;
+        currentScore = score;
         maxScore = 300;
         Level = LevelSystem.GetCurrentLevel();
         
@@ -90,7 +90,7 @@ public class ENDHA : MonoBehaviour
         Timer1.value = CalculatedTime();
         
 
-        if (value >= 300)
+        if (score >= 300)
         {
             // UnlockHH(1) follows at once, so the unlock notice shows only while GetHH is still
             // zero or less.
@@ -99,7 +99,7 @@ public class ENDHA : MonoBehaviour
                 NotificationSystem.Notification(2);
                 gm.GetComponent<GMHA>().Anim2.GetComponent<Animator>().SetInteger("res",1);
                 gm.GetComponent<GMHA>().resultNow.text =  NotificationSystem.GetMessege() + " HighSchool Hard";
-                gm.GetComponent<GMHA>().resultNow2.text = gm.GetComponent<GMHA>().resultNow.text.ToString();
+                gm.GetComponent<GMHA>().resultNow2.text = gm.GetComponent<GMHA>().resultNow.text;
                 gm.GetComponent<GMHA>().Invoke("correct",1);
                 UnlockSystem.UnlockHH(1);
             }
@@ -111,7 +111,7 @@ public class ENDHA : MonoBehaviour
             NotificationSystem.Notification(3);
             gm.GetComponent<GMHA>().Anim2.GetComponent<Animator>().SetInteger("res",1);
             gm.GetComponent<GMHA>().resultNow.text =  NotificationSystem.GetMessege() ;
-            gm.GetComponent<GMHA>().resultNow2.text = gm.GetComponent<GMHA>().resultNow.text.ToString();
+            gm.GetComponent<GMHA>().resultNow2.text = gm.GetComponent<GMHA>().resultNow.text;
             gm.GetComponent<GMHA>().Invoke("correct",1);
         }
         
@@ -225,12 +225,12 @@ public class ENDHA : MonoBehaviour
         
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
-        float yPos, zPos, xPos;
-        xPos = GameObject.Find("monkey").transform.position.x;
-        yPos = GameObject.Find("monkey").transform.position.y;
-        zPos = GameObject.Find("monkey").transform.position.z;
+        float x, y, z;
+        x = GameObject.Find("monkey").transform.position.x;
+        y = GameObject.Find("monkey").transform.position.y;
+        z = GameObject.Find("monkey").transform.position.z;
         // Keeps x and z and puts the character back at height -9.71.
-        GameObject.Find("monkey").transform.position = new Vector3(xPos , -9.71f, zPos);
+        GameObject.Find("monkey").transform.position = new Vector3(x , -9.71f, z);
 
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
         revivetries = revivetries - 1;

@@ -69,13 +69,13 @@ public class ENDHE : MonoBehaviour {
     private void Update(){
 
          gm = GameObject.Find("_GM");
-        int num = gm.GetComponent<GMHE>().score;
-        factsText.text = num.ToString();
+        int score = gm.GetComponent<GMHE>().score;
+        factsText.text = score.ToString();
 
         //For Progression bar
         currentExp = LevelSystem.GetCurrentExp();
         maxExp = LevelSystem.GetMaxExp();
-        currentScore = num;
+        currentScore = score;
         maxScore = 300;
         Level = LevelSystem.GetCurrentLevel();
         countdownText.text = "" + currentExp + "/" + maxExp;
@@ -91,12 +91,12 @@ public class ENDHE : MonoBehaviour {
 
         // UnlockHA(1) at the end makes GetHA positive, so this notice fires once per save when the
         // score first reaches 300.
-        if (num >= 300 && UnlockSystem.GetHA()<=0) //HiSchool
+        if (score >= 300 && UnlockSystem.GetHA()<=0) //HiSchool
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMHE>().Anim2.GetComponent<Animator>().SetInteger("res",1);
             gm.GetComponent<GMHE>().resultNow.text = NotificationSystem.GetMessege()+" HighSchool Average";
-            gm.GetComponent<GMHE>().resultNow2.text = "" + gm.GetComponent<GMHE>().resultNow.text;
+            gm.GetComponent<GMHE>().resultNow2.text = gm.GetComponent<GMHE>().resultNow.text;
             gm.GetComponent<GMHE>().Invoke("correct", 1f);
             UnlockSystem.UnlockHA(1);  
         }
@@ -106,7 +106,7 @@ public class ENDHE : MonoBehaviour {
             NotificationSystem.Notification(3);
             gm.GetComponent<GMHE>().Anim2.GetComponent<Animator>().SetInteger("res",1);
             gm.GetComponent<GMHE>().resultNow.text = NotificationSystem.GetMessege();
-            gm.GetComponent<GMHE>().resultNow2.text = "" + gm.GetComponent<GMHE>().resultNow.text;
+            gm.GetComponent<GMHE>().resultNow2.text = gm.GetComponent<GMHE>().resultNow.text;
             gm.GetComponent<GMHE>().Invoke("correct", 1f);
         }
 

@@ -70,15 +70,15 @@ public class ENDHH : MonoBehaviour
     {
         // Score is read from GMHH on "_GM" every frame.
         gm = GameObject.Find("_GM");
-        int Sum = gm.GetComponent<GMHH>().score;
-        factsText.text = Sum.ToString();
+        int score = gm.GetComponent<GMHH>().score;
+        factsText.text = score.ToString();
 
         
         // exp
         currentExp = LevelSystem.GetCurrentExp();    //get curent progress of exp bar
         maxExp = LevelSystem.GetMaxExp();            //Get max exp
 
-        currentScore = Sum;
+        currentScore = score;
         // 300 points is both the progress bar maximum and the unlock threshold below.
         maxScore = 300;
         //current level
@@ -94,12 +94,12 @@ public class ENDHH : MonoBehaviour
 
         // GetCE at zero or less means the level is still locked; UnlockCE then keeps this from
         // firing on every later frame.
-        if (Sum >= 300 && UnlockSystem.GetCE()<=0)
+        if (score >= 300 && UnlockSystem.GetCE()<=0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMHH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMHH>().resultNow.text = NotificationSystem.GetMessege() + " College Level";
-            gm.GetComponent<GMHH>().resultNow2.text = gm.GetComponent<GMHH>().resultNow.text.ToString();
+            gm.GetComponent<GMHH>().resultNow2.text = gm.GetComponent<GMHH>().resultNow.text;
             gm.GetComponent<GMHH>().Invoke("correct", 1);
             UnlockSystem.UnlockCE(1);
         }
@@ -109,7 +109,7 @@ public class ENDHH : MonoBehaviour
             NotificationSystem.Notification(3);
             gm.GetComponent<GMHH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
             gm.GetComponent<GMHH>().resultNow.text = NotificationSystem.GetMessege();
-            gm.GetComponent<GMHH>().resultNow2.text = gm.GetComponent<GMHH>().resultNow.text.ToString();
+            gm.GetComponent<GMHH>().resultNow2.text = gm.GetComponent<GMHH>().resultNow.text;
             gm.GetComponent<GMHH>().Invoke("correct", 1);
 
         }
@@ -214,12 +214,12 @@ public class ENDHH : MonoBehaviour
         
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
-        float mX, mY, mZ;
-        mX = GameObject.Find("monkey").transform.position.x;
-        mY = GameObject.Find("monkey").transform.position.y;
-        mZ = GameObject.Find("monkey").transform.position.z;
+        float x, y, z;
+        x = GameObject.Find("monkey").transform.position.x;
+        y = GameObject.Find("monkey").transform.position.y;
+        z = GameObject.Find("monkey").transform.position.z;
         // Moves the character back to the running height, keeping x and z.
-        GameObject.Find("monkey").transform.position = new Vector3(mX, -9.71f, mZ);
+        GameObject.Find("monkey").transform.position = new Vector3(x, -9.71f, z);
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
         // Must come after the cost was charged, since costtorevive was chosen from the old count.
         revivetries = revivetries - 1;

@@ -43,8 +43,8 @@ public class Endh : MonoBehaviour
     void Update()
     {
         gm = GameObject.Find("_GM");
-        int Sum = gm.GetComponent<GMHigh>().score;
-        factsText.text = Sum.ToString();
+        int score = gm.GetComponent<GMHigh>().score;
+        factsText.text = score.ToString();
     }
     public void retry()
     {

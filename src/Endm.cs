@@ -29,8 +29,8 @@ public class Endm : MonoBehaviour
     void Update()
     {
         gm = GameObject.Find("_GM");
-        int temp = gm.GetComponent<GMElem>().score;
-        factsText.text = temp.ToString();
+        int score = gm.GetComponent<GMElem>().score;
+        factsText.text = score.ToString();
 
     }
 

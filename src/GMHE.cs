@@ -462,7 +462,7 @@ public class GMHE : MonoBehaviour
         Anim.GetComponent<Animator>().SetInteger("Add", 1);
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
         resultNow.text = "Correct !";
-        resultNow2.text = "" + resultNow.text;
+        resultNow2.text = resultNow.text;
         Invoke("correct", 1);
         plus.text = "+25";
 
@@ -508,7 +508,7 @@ public class GMHE : MonoBehaviour
         // Clears the pending wrong flag so Default can judge the next question.
         testWrong = false;
         resultNow.text = "Wrong !";
-        resultNow2.text = "" + resultNow.text;
+        resultNow2.text = resultNow.text;
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
         Invoke("correct", 1);
 
