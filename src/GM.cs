@@ -86,10 +86,10 @@ public class GM : MonoBehaviour
     {
         for (int i = ch.Length - 1; i > 0; i--)
         {
-            int randomIndex = Random.Range(0, i);
+            int j = Random.Range(0, i);
             int temp = ch[i];
-            ch[i] = ch[randomIndex];
-            ch[randomIndex] = temp;
+            ch[i] = ch[j];
+            ch[j] = temp;
         }
     }
 
@@ -145,23 +145,23 @@ public class GM : MonoBehaviour
         }
         ShuffleArray(ch);
 
-        int r;
-        int s;
-        int t;
+        int c1;
+        int c2;
+        int c3;
         // Draws three different indices from 0..2, which gives a permutation so each choice
         // appears once.
         do
         {
-            r = Random.Range(0, 3);
-            s = Random.Range(0, 3);
-            t = Random.Range(0, 3);
+            c1 = Random.Range(0, 3);
+            c2 = Random.Range(0, 3);
+            c3 = Random.Range(0, 3);
 
 
-            if (r == s || s == t || t == r)
+            if (c1 == c2 || c2 == c3 || c3 == c1)
             {
-                r = Random.Range(0, 3);
-                s = Random.Range(0, 3);
-                t = Random.Range(0, 3);
+                c1 = Random.Range(0, 3);
+                c2 = Random.Range(0, 3);
+                c3 = Random.Range(0, 3);
                 continue;
             }
             else
@@ -169,11 +169,11 @@ public class GM : MonoBehaviour
 
             }
 
-        } while (r == s || s == t || t == r);
+        } while (c1 == c2 || c2 == c3 || c3 == c1);
 
-        ch1.text = ch[r].ToString();
-        ch2.text = ch[s].ToString();
-        ch3.text = ch[t].ToString();
+        ch1.text = ch[c1].ToString();
+        ch2.text = ch[c2].ToString();
+        ch3.text = ch[c3].ToString();
     }
 
     public void Ch1()

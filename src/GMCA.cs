@@ -290,32 +290,32 @@ public class GMCA : MonoBehaviour
         }
         ShuffleArray<float>(ch);
 
-        int x, y, z;
+        int c1, c2, c3;
 
-        // Loops until x, y and z are distinct, giving a permutation of 0..2, so each choice
+        // Loops until c1, c2 and c3 are distinct, giving a permutation of 0..2, so each choice
         // appears on exactly one button.
         do
         {
-            x = UnityEngine.Random.Range(0, 3);
-            y = UnityEngine.Random.Range(0, 3);
-            z = UnityEngine.Random.Range(0, 3);
+            c1 = UnityEngine.Random.Range(0, 3);
+            c2 = UnityEngine.Random.Range(0, 3);
+            c3 = UnityEngine.Random.Range(0, 3);
 
-            if (x == y || y == z || z == x)
+            if (c1 == c2 || c2 == c3 || c3 == c1)
             {
-                x = UnityEngine.Random.Range(0, 3);
-                y = UnityEngine.Random.Range(0, 3);
-                z = UnityEngine.Random.Range(0, 3);
+                c1 = UnityEngine.Random.Range(0, 3);
+                c2 = UnityEngine.Random.Range(0, 3);
+                c3 = UnityEngine.Random.Range(0, 3);
             }
 
             else
             {
             }
         }
-        while (x == y || y == z || z == x);
+        while (c1 == c2 || c2 == c3 || c3 == c1);
 
-        ch1.text = ch[x].ToString();
-        ch2.text = ch[y].ToString();
-        ch3.text = ch[z].ToString();
+        ch1.text = ch[c1].ToString();
+        ch2.text = ch[c2].ToString();
+        ch3.text = ch[c3].ToString();
 
     }
 

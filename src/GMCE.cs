@@ -89,9 +89,9 @@ public class GMCE : MonoBehaviour
         for (i = (ch.Length - 1); i > 0; i--)
         {
             j = Random.Range(0, i);
-            float tmp = ch[i];
+            float temp = ch[i];
             ch[i] = ch[j];
-            ch[j] = tmp;
+            ch[j] = temp;
         }
     }
 
@@ -233,19 +233,19 @@ public class GMCE : MonoBehaviour
             ch[2] = ch[1] + cho1;
         }
         ShuffleArray(ch);
-        int x1, x2, x3;
-        // Draws indices until x1, x2 and x3 form a permutation of 0 to 2, so each button shows a
+        int c1, c2, c3;
+        // Draws indices until c1, c2 and c3 form a permutation of 0 to 2, so each button shows a
         // different choice.
         do
         {
-            x1 = Random.Range(0, 3);
-            x2 = Random.Range(0, 3);
-            x3 = Random.Range(0, 3);
-            if (x1 == x2 || x2 == x3 || x3 == x1)
+            c1 = Random.Range(0, 3);
+            c2 = Random.Range(0, 3);
+            c3 = Random.Range(0, 3);
+            if (c1 == c2 || c2 == c3 || c3 == c1)
             {
-                x1 = Random.Range(0, 3);
-                x2 = Random.Range(0, 3);
-                x3 = Random.Range(0, 3);
+                c1 = Random.Range(0, 3);
+                c2 = Random.Range(0, 3);
+                c3 = Random.Range(0, 3);
                 continue;
             }
             else
@@ -254,10 +254,10 @@ public class GMCE : MonoBehaviour
             }
 
 
-        } while (x1 == x2 || x2 == x3 || x3 == x1);
-        ch1.text = ch[x1].ToString();
-        ch2.text = ch[x2].ToString();
-        ch3.text = ch[x3].ToString();
+        } while (c1 == c2 || c2 == c3 || c3 == c1);
+        ch1.text = ch[c1].ToString();
+        ch2.text = ch[c2].ToString();
+        ch3.text = ch[c3].ToString();
 
 
     }

@@ -115,10 +115,10 @@ public class GMCH : MonoBehaviour
     { //Shuffles an array choices
         for (int i = ch.Length - 1; i > 0; i--)
         {
-            int r = Random.Range(0, i);
-            float tmp = ch[i];
-            ch[i] = ch[r];
-            ch[r] = tmp;
+            int j = Random.Range(0, i);
+            float temp = ch[i];
+            ch[i] = ch[j];
+            ch[j] = temp;
         }
     }
     private void SetCurrentQuestion()
@@ -243,29 +243,29 @@ public class GMCH : MonoBehaviour
         }
         // The shuffle works on the static ch array whatever argument is passed.
         ShuffleArray(ch);
-        int x, y, z;
+        int c1, c2, c3;
         //random answers
         do
         {
-            x = Random.Range(0, 3);
-            y = Random.Range(0, 3);
-            z = Random.Range(0, 3);
-            if (x == y || y == z || z == x)
+            c1 = Random.Range(0, 3);
+            c2 = Random.Range(0, 3);
+            c3 = Random.Range(0, 3);
+            if (c1 == c2 || c2 == c3 || c3 == c1)
             {
-                x = Random.Range(0, 3);
-                y = Random.Range(0, 3);
-                z = Random.Range(0, 3);
+                c1 = Random.Range(0, 3);
+                c2 = Random.Range(0, 3);
+                c3 = Random.Range(0, 3);
             }
             else
             {
                 //do nothing
             }
-        } while (x == y || y == z || z == x);
+        } while (c1 == c2 || c2 == c3 || c3 == c1);
         // Every operand is whole and expo is 2 or 3, so these float strings have no decimals and
         // int.Parse can read them back.
-        ch1.text = ch[x].ToString();
-        ch2.text = ch[y].ToString();
-        ch3.text = ch[z].ToString();
+        ch1.text = ch[c1].ToString();
+        ch2.text = ch[c2].ToString();
+        ch3.text = ch[c3].ToString();
     }
     public void Ch1()
     {

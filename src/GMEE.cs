@@ -90,10 +90,10 @@ public class GMEE : MonoBehaviour
 		for(int i=ch.Length-1;i>0;i--)         
 		{             
 			//Random generator             
-			int r = Random.Range(0, i);              
-			int t = ch[i];             
-			ch[i] = ch[r];             
-			ch[r] = t;         
+			int j = Random.Range(0, i);              
+			int temp = ch[i];             
+			ch[i] = ch[j];             
+			ch[j] = temp;         
 		}     
 	}
 	private void SetCurrentQuestion()
@@ -127,7 +127,7 @@ public class GMEE : MonoBehaviour
 			 }
 		
 		Debug.Log(result);
-		// Choice 0 is always the right answer; the shuffle and b1..b3 below decide which button
+		// Choice 0 is always the right answer; the shuffle and c1..c3 below decide which button
 		// shows it.
 		ch[0] =  result;
 		ch[1]= result + cho;
@@ -140,32 +140,32 @@ public class GMEE : MonoBehaviour
 		}
 		//Suffel method
 		ShuffleArray<int>(ch);
-		int b1;
-		int b2;
-		int b3;
+		int c1;
+		int c2;
+		int c3;
 		
-		// Retries until b1, b2 and b3 are a permutation of 0, 1 and 2, so each choice shows on
+		// Retries until c1, c2 and c3 are a permutation of 0, 1 and 2, so each choice shows on
 		// exactly one button.
 		do
 		{
-				b1 = Random.Range(0,3); 
-				b2 = Random.Range(0,3);  
-				b3 = Random.Range(0,3); 
-				if (b1 == b2 || b2 == b3 || b3 == b1)
+				c1 = Random.Range(0,3); 
+				c2 = Random.Range(0,3);  
+				c3 = Random.Range(0,3); 
+				if (c1 == c2 || c2 == c3 || c3 == c1)
 				{
-						b1 = Random.Range(0,3); 
-						b2 = Random.Range(0,3);  
-						b3 = Random.Range(0,3);
+						c1 = Random.Range(0,3); 
+						c2 = Random.Range(0,3);  
+						c3 = Random.Range(0,3);
 						
 				}
 				else
 				{
 						
 				}
-		}while(b1 == b2 || b2 == b3 || b3 == b1);
-		ch1.text = ch[b1].ToString(); 
-		ch2.text = ch[b2].ToString(); 
-		ch3.text = ch[b3].ToString(); 
+		}while(c1 == c2 || c2 == c3 || c3 == c1);
+		ch1.text = ch[c1].ToString(); 
+		ch2.text = ch[c2].ToString(); 
+		ch3.text = ch[c3].ToString(); 
 	}
     
 	//Button choices

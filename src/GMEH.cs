@@ -80,10 +80,10 @@ public class GMEH : MonoBehaviour
     {
         for (int i = ch.Length - 1; i > 0; i--)
         {
-            int rnd = UnityEngine.Random.Range(0, i);
+            int j = UnityEngine.Random.Range(0, i);
             int temp = ch[i];
-            ch[i] = ch[rnd];
-            ch[rnd] = temp;
+            ch[i] = ch[j];
+            ch[j] = temp;
         }
 
     }
@@ -133,27 +133,27 @@ public class GMEH : MonoBehaviour
             ch[2] = ch[1] + cho1;
         }
         ShuffleArray(ch);
-        int n, c, q;
+        int c1, c2, c3;
         do
         {
-            n = UnityEngine.Random.Range(0, 3);
-            c = UnityEngine.Random.Range(0, 3);
-            q = UnityEngine.Random.Range(0, 3);
-            if (n == c || c == q || q == n)
+            c1 = UnityEngine.Random.Range(0, 3);
+            c2 = UnityEngine.Random.Range(0, 3);
+            c3 = UnityEngine.Random.Range(0, 3);
+            if (c1 == c2 || c2 == c3 || c3 == c1)
             {
-                n = UnityEngine.Random.Range(0, 3);
-                c = UnityEngine.Random.Range(0, 3);
-                q = UnityEngine.Random.Range(0, 3);
+                c1 = UnityEngine.Random.Range(0, 3);
+                c2 = UnityEngine.Random.Range(0, 3);
+                c3 = UnityEngine.Random.Range(0, 3);
             }
             else
             {
 
             }
-        } while (n == c || c == q || q == n);
+        } while (c1 == c2 || c2 == c3 || c3 == c1);
 
-        ch1.text = "" + ch[n];
-        ch2.text = ch[c] + "";
-        ch3.text = ch[q] + "";
+        ch1.text = "" + ch[c1];
+        ch2.text = ch[c2] + "";
+        ch3.text = ch[c3] + "";
     }
 
     /// <summary>

@@ -66,10 +66,10 @@ public class GMElem : MonoBehaviour
     {
         for (int i = ch.Length - 1; i > 0; i--)
         {
-            int rnd = UnityEngine.Random.Range(0, i);
+            int j = UnityEngine.Random.Range(0, i);
             int temp = ch[i];
-            ch[i] = ch[rnd];
-            ch[rnd] = temp;
+            ch[i] = ch[j];
+            ch[j] = temp;
         }
 
     }
@@ -114,30 +114,30 @@ public class GMElem : MonoBehaviour
             ch[2] = ch[1] + cho1;
         }
         ShuffleArray(ch);
-        int n, c, q;
-        // Redraws until n, c and q are three different indexes, so each value in ch appears on
+        int c1, c2, c3;
+        // Redraws until c1, c2 and c3 are three different indexes, so each value in ch appears on
         // exactly one button.
         do
         {
-            n = UnityEngine.Random.Range(0, 3);
-            c = UnityEngine.Random.Range(0, 3);
-            q = UnityEngine.Random.Range(0, 3);
-            if (n == c || c == q || q == n)
+            c1 = UnityEngine.Random.Range(0, 3);
+            c2 = UnityEngine.Random.Range(0, 3);
+            c3 = UnityEngine.Random.Range(0, 3);
+            if (c1 == c2 || c2 == c3 || c3 == c1)
             {
-                n = UnityEngine.Random.Range(0, 3);
-                c = UnityEngine.Random.Range(0, 3);
-                q = UnityEngine.Random.Range(0, 3);
+                c1 = UnityEngine.Random.Range(0, 3);
+                c2 = UnityEngine.Random.Range(0, 3);
+                c3 = UnityEngine.Random.Range(0, 3);
             }
             else
             {
 
             }
-        } while (n == c || c == q || q == n);
+        } while (c1 == c2 || c2 == c3 || c3 == c1);
 
         // Ch1/Ch2/Ch3 parse this text back with int.Parse, so it must stay a plain integer.
-        ch1.text = "" + ch[n];
-        ch2.text = ch[c] + "";
-        ch3.text = ch[q] + "";
+        ch1.text = "" + ch[c1];
+        ch2.text = ch[c2] + "";
+        ch3.text = ch[c3] + "";
     }
 
     /// <summary>

@@ -177,25 +177,25 @@ public class GMHA : MonoBehaviour
             ch[2] = ch[1] + cho1;
         }
         ShuffleArray<float>(ch);
-        // Loops until u, i and j are three distinct indices, so each label shows a different array
+        // Loops until c1, c2 and c3 are three distinct indices, so each label shows a different array
         // slot.
-        int u,i,j;
+        int c1,c2,c3;
         do
         {
-             u = UnityEngine.Random.Range(0, 3);
-             i = UnityEngine.Random.Range(0, 3);
-             j = UnityEngine.Random.Range(0, 3);
-            if ((u == i) || (i == j) || (j == u))
+             c1 = UnityEngine.Random.Range(0, 3);
+             c2 = UnityEngine.Random.Range(0, 3);
+             c3 = UnityEngine.Random.Range(0, 3);
+            if ((c1 == c2) || (c2 == c3) || (c3 == c1))
             {
-                u = UnityEngine.Random.Range(0, 3);
-                i = UnityEngine.Random.Range(0, 3);
-                j = UnityEngine.Random.Range(0, 3);
+                c1 = UnityEngine.Random.Range(0, 3);
+                c2 = UnityEngine.Random.Range(0, 3);
+                c3 = UnityEngine.Random.Range(0, 3);
             }
-        } while ((u == i) || (i == j) || (j == u));
+        } while ((c1 == c2) || (c2 == c3) || (c3 == c1));
 
-        ch1.text = ch[u].ToString();
-        ch2.text = ch[i].ToString();
-        ch3.text = ch[j].ToString();
+        ch1.text = ch[c1].ToString();
+        ch2.text = ch[c2].ToString();
+        ch3.text = ch[c3].ToString();
     }
 
     /// <summary>
@@ -206,12 +206,12 @@ public class GMHA : MonoBehaviour
     {
         for (int i = ch.Length - 1; i > 0; i--)
         {
-            // The upper bound is exclusive, so r is 0..i-1 and an element never stays in place on
+            // The upper bound is exclusive, so j is 0..i-1 and an element never stays in place on
             // its own step.
-            int r = Random.Range(0, i);
-            float tmp = ch[i];
-            ch[i] = ch[r];
-            ch[r] = tmp;
+            int j = Random.Range(0, i);
+            float temp = ch[i];
+            ch[i] = ch[j];
+            ch[j] = temp;
         }
     }
 

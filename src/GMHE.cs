@@ -76,10 +76,10 @@ public class GMHE : MonoBehaviour
     {
         for (int i = ch.Length - 1; i > 0; i--)
         {
-            int r = UnityEngine.Random.Range(0, i);
-            float tmp = ch[i];
-            ch[i] = ch[r];
-            ch[r] = tmp;
+            int j = UnityEngine.Random.Range(0, i);
+            float temp = ch[i];
+            ch[i] = ch[j];
+            ch[j] = temp;
         }
     }
 
@@ -127,34 +127,34 @@ public class GMHE : MonoBehaviour
 
         }
         GMHE.ShuffleArray(ch);
-        int t1, t2, t3;
+        int c1, c2, c3;
 
         // Draws three distinct indexes 0–2, a second shuffle of the display order on top of
         // ShuffleArray.
         do
         {
-            t1 = UnityEngine.Random.Range(0, 3);
-            t2 = UnityEngine.Random.Range(0, 3);
-            t3 = UnityEngine.Random.Range(0, 3);
+            c1 = UnityEngine.Random.Range(0, 3);
+            c2 = UnityEngine.Random.Range(0, 3);
+            c3 = UnityEngine.Random.Range(0, 3);
 
-            if (t1 == t2 || t2 == t3 || t3 == t1)
+            if (c1 == c2 || c2 == c3 || c3 == c1)
             {
-                t1 = UnityEngine.Random.Range(0, 3);
-                t2 = UnityEngine.Random.Range(0, 3);
-                t3 = UnityEngine.Random.Range(0, 3);
+                c1 = UnityEngine.Random.Range(0, 3);
+                c2 = UnityEngine.Random.Range(0, 3);
+                c3 = UnityEngine.Random.Range(0, 3);
             }
             else
             {
 
             }
         }
-        while (t1 == t2 || t2 == t3 || t3 == t1);
+        while (c1 == c2 || c2 == c3 || c3 == c1);
 
 
 
-        ch1.text = "" + ch[t1].ToString();
-        ch2.text = "" + ch[t2].ToString();
-        ch3.text = "" + ch[t3].ToString();
+        ch1.text = ch[c1].ToString();
+        ch2.text = ch[c2].ToString();
+        ch3.text = ch[c3].ToString();
 
 
     }

@@ -120,10 +120,10 @@ public class GMHH : MonoBehaviour
         // unlike a Fisher-Yates draw from 0..i.
         for (int i = ch.Length - 1; i > 0; i--)
         {
-            int r = Random.Range(0, i);
-            float tmp = ch[i];
-            ch[i] = ch[r];
-            ch[r] = tmp;
+            int j = Random.Range(0, i);
+            float temp = ch[i];
+            ch[i] = ch[j];
+            ch[j] = temp;
 
         }
     }

@@ -58,10 +58,10 @@ public class GMHigh : MonoBehaviour
         // element never stays in place.
         for (int i = ch.Length - 1; i > 0; i--)
         {
-            int r = Random.Range(0, i);
-            int tmp = ch[i];
-            ch[i] = ch[r];
-            ch[r] = tmp;
+            int j = Random.Range(0, i);
+            int temp = ch[i];
+            ch[i] = ch[j];
+            ch[j] = temp;
         }
     }
 
