@@ -114,10 +114,10 @@ public class GMCA : MonoBehaviour
         // Range(1, 1) returns 1 and the difference is 0.
         subtrahend = UnityEngine.Random.Range(1, minued);
         divisor = UnityEngine.Random.Range(2, 11);
-        int tem = UnityEngine.Random.Range(2, 11);
-        // The dividend is built as divisor * tem so it always divides evenly. For example, divisor
-        // 4 and tem 7 give 28 / 4 = 7.
-        dividend = divisor * tem;
+        int quotient = UnityEngine.Random.Range(2, 11);
+        // The dividend is built as divisor * quotient so it always divides evenly. For example,
+        // divisor 4 and quotient 7 give 28 / 4 = 7.
+        dividend = divisor * quotient;
 
         // This object must exist in the scene under this exact name; GameObject.Find returns null
         // otherwise and the Play calls would throw.
@@ -559,11 +559,11 @@ public class GMCA : MonoBehaviour
     /// </summary>
     public void half()
     {
-        int a1 = int.Parse(ch1.text);
-        int a2 = int.Parse(ch2.text);
-        int a3 = int.Parse(ch3.text);
+        int choice1 = int.Parse(ch1.text);
+        int choice2 = int.Parse(ch2.text);
+        int choice3 = int.Parse(ch3.text);
 
-        if(a1 == result && a2 != result && a3 != result)
+        if(choice1 == result && choice2 != result && choice3 != result)
         {
             switch (UnityEngine.Random.Range(1, 3))
             {
@@ -577,7 +577,7 @@ public class GMCA : MonoBehaviour
                     break;
             }
         }
-        else if(a1 != result && a2 == result && a3 != result)
+        else if(choice1 != result && choice2 == result && choice3 != result)
         {
             switch (UnityEngine.Random.Range(1, 3))
             {
@@ -591,7 +591,7 @@ public class GMCA : MonoBehaviour
                     break;
             }
         }
-        else if (a1 != result && a2 != result && a3 == result)
+        else if (choice1 != result && choice2 != result && choice3 == result)
         {
             switch (UnityEngine.Random.Range(1, 3))
             {
@@ -624,10 +624,9 @@ public class GMCA : MonoBehaviour
         }
         else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
         {
-            int money = MoneySystem.GetMoney();
-            int negative_money = -money;
-            MoneySystem.AddMoney(negative_money);
-            plus.text = "-" + money.ToString();
+            int coins = MoneySystem.GetMoney();
+            MoneySystem.AddMoney(-coins);
+            plus.text = "-" + coins.ToString();
             Anim.GetComponent<Animator>().SetInteger("Add", 2);
             Invoke("correct", 1);
 
@@ -646,7 +645,7 @@ public class GMCA : MonoBehaviour
     void RandomCorrectAnim()
     {
         // Yields 1 or 2, so both cases award 70 experience; only case 1 also plays Goofy.
-        int x = UnityEngine.Random.Range(1, 3);
+        int animChoice = UnityEngine.Random.Range(1, 3);
 
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
 
@@ -661,7 +660,7 @@ public class GMCA : MonoBehaviour
         plus.text = "+45";
 
 
-        switch (x)
+        switch (animChoice)
         {
             case 1:
                 GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();

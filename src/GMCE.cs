@@ -60,10 +60,10 @@ public class GMCE : MonoBehaviour
         subtrahend = Random.Range(1, minued);
 
         divisor = Random.Range(2, 11);
-        int solution = Random.Range(2, 11);
+        int quotient = Random.Range(2, 11);
         // The dividend is built as divisor times a whole number, so division would come out exact,
         // for example 7 × 4 = 28.
-        dividend = divisor * solution;
+        dividend = divisor * quotient;
         animations = GameObject.Find("Question Generator").GetComponent<Animation>();
 
         money = 40;
@@ -435,11 +435,11 @@ public class GMCE : MonoBehaviour
     /// </summary>
     public void half()
     {
-        int A = int.Parse(ch1.text);
-        int B = int.Parse(ch2.text);
-        int C = int.Parse(ch3.text);
+        int choice1 = int.Parse(ch1.text);
+        int choice2 = int.Parse(ch2.text);
+        int choice3 = int.Parse(ch3.text);
 
-        if (A == result && B != result && C != result)
+        if (choice1 == result && choice2 != result && choice3 != result)
         {
             switch (Random.Range(1, 3))//random 1 of the 2 to erase
             {
@@ -451,7 +451,7 @@ public class GMCE : MonoBehaviour
                     break;
             }
         }
-        else if (A != result && B == result && C != result)
+        else if (choice1 != result && choice2 == result && choice3 != result)
         {
             switch (Random.Range(1, 3))//random 1 of the 2 to erase
             {
@@ -463,7 +463,7 @@ public class GMCE : MonoBehaviour
                     break;
             }
         }
-        else if (A != result && B != result && C == result)
+        else if (choice1 != result && choice2 != result && choice3 == result)
         {
             switch (Random.Range(1, 3))//random 1 of the 2 to erase
             {
@@ -492,10 +492,9 @@ public class GMCE : MonoBehaviour
         }
         else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
         {
-            int m = MoneySystem.GetMoney();
-            int n = -m;
-            MoneySystem.AddMoney(n);
-            plus.text = "-" + m.ToString();
+            int coins = MoneySystem.GetMoney();
+            MoneySystem.AddMoney(-coins);
+            plus.text = "-" + coins.ToString();
             Anim.GetComponent<Animator>().SetInteger("Add", 2);
             Invoke("correct", 1f);
         }
@@ -508,7 +507,7 @@ public class GMCE : MonoBehaviour
 
     void RandomCorrectAnim()
     {
-        int random = Random.Range(1, 3);
+        int animChoice = Random.Range(1, 3);
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart(); //resumes new random falling object
         Anim.GetComponent<Animator>().SetInteger("Add", 1);
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
@@ -516,7 +515,7 @@ public class GMCE : MonoBehaviour
         resultNow2.text = resultNow.text;
         Invoke("correct", 1f);
         plus.text = "+40";
-        switch (random)
+        switch (animChoice)
         {
             case 1:
                 GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();//special monkey anim

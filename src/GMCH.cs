@@ -86,9 +86,9 @@ public class GMCH : MonoBehaviour
         subtrahend = Random.Range(1, minued);
 
         divisor = Random.Range(2, 11);
-        int temp = Random.Range(2, 11);
+        int quotient = Random.Range(2, 11);
         // dividend is built as an exact multiple of divisor, e.g. 3 * 7 = 21.
-        dividend = divisor * temp;
+        dividend = divisor * quotient;
 
         animations = GameObject.Find("Question Generator").GetComponent<Animation>();
 
@@ -448,10 +448,10 @@ public class GMCH : MonoBehaviour
     /// </summary>
     public void half() //powerup to 50/100
     {
-        int act1 = int.Parse(ch1.text);
-        int act2 = int.Parse(ch2.text);
-        int act3 = int.Parse(ch3.text);
-        if (act1 == result && act2 != result && act3 != result)
+        int choice1 = int.Parse(ch1.text);
+        int choice2 = int.Parse(ch2.text);
+        int choice3 = int.Parse(ch3.text);
+        if (choice1 == result && choice2 != result && choice3 != result)
         {
             switch (Random.Range(1, 3))
             {
@@ -468,7 +468,7 @@ public class GMCH : MonoBehaviour
 
         }
         else
-        if (act1 != result && act2 == result && act3 != result)
+        if (choice1 != result && choice2 == result && choice3 != result)
         {
             switch (Random.Range(1, 3))
             {
@@ -484,7 +484,7 @@ public class GMCH : MonoBehaviour
             }
         }
         else
-        if (act1 != result && act2 != result && act3 == result)
+        if (choice1 != result && choice2 != result && choice3 == result)
         {
             switch (Random.Range(1, 3))
             {
@@ -513,10 +513,9 @@ public class GMCH : MonoBehaviour
         }
         else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
         {
-            int temp = MoneySystem.GetMoney();
-            int temp1 = -temp;
-            MoneySystem.AddMoney(temp1);
-            plus.text = "-" + temp;
+            int coins = MoneySystem.GetMoney();
+            MoneySystem.AddMoney(-coins);
+            plus.text = "-" + coins;
             Anim.GetComponent<Animator>().SetInteger("Add", 2);
             Invoke("correct", 1f);
         }
@@ -529,15 +528,16 @@ public class GMCH : MonoBehaviour
     private void RandomCorrectAnim() //Add exp to player when correct
     {
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
-        // x is 1 or 2. Both give 75 experience, and only case 1 plays the Goofy animation.
-        int x = Random.Range(1, 3);
+        // animChoice is 1 or 2. Both give 75 experience, and only case 1 plays the Goofy
+        // animation.
+        int animChoice = Random.Range(1, 3);
         Anim.GetComponent<Animator>().SetInteger("Add", 1);
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
         resultNow.text = "Correct !";
         resultNow2.text = resultNow.text;
         Invoke("correct", 1f);
         plus.text = "+50";
-        switch (x)
+        switch (animChoice)
         {
             case 1:
                 GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();

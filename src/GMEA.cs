@@ -316,10 +316,10 @@ public class GMEA : MonoBehaviour
 
 	public void half()
 	{
-		int tch1 = int.Parse(ch1.text);
-		int tch2 = int.Parse(ch2.text);
-		int tch3 = int.Parse(ch3.text);
-		if(tch1 == result && tch2 != result && tch3 != result)
+		int choice1 = int.Parse(ch1.text);
+		int choice2 = int.Parse(ch2.text);
+		int choice3 = int.Parse(ch3.text);
+		if(choice1 == result && choice2 != result && choice3 != result)
 		{
 			switch (Random.Range(1, 3))
 			{
@@ -333,7 +333,7 @@ public class GMEA : MonoBehaviour
 						break;
 			}
 		}
-		else if(tch1 != result && tch2 == result && tch3 != result)
+		else if(choice1 != result && choice2 == result && choice3 != result)
 		{
 			switch (Random.Range(1, 3))
 			{
@@ -347,7 +347,7 @@ public class GMEA : MonoBehaviour
 						break;
 			}
 		}
-		else if(tch1 != result && tch2 != result && tch3 == result)
+		else if(choice1 != result && choice2 != result && choice3 == result)
 		{
 			switch (Random.Range(1, 3))
 			{
@@ -375,10 +375,9 @@ public class GMEA : MonoBehaviour
 		}
 		else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
 		{
-				int temp = MoneySystem.GetMoney();
-				int neg = -temp;
-				MoneySystem.AddMoney(neg);
-				plus.text = "-" + temp.ToString();
+				int coins = MoneySystem.GetMoney();
+				MoneySystem.AddMoney(-coins);
+				plus.text = "-" + coins.ToString();
 				Anim.GetComponent<Animator>().SetInteger("Add", 2);
 				Invoke("correct",1f);
 		}
@@ -393,7 +392,7 @@ public class GMEA : MonoBehaviour
 
 	private void RandomCorrectAnim()
 	{
-		int x = Random.Range(1,3);
+		int animChoice = Random.Range(1,3);
 		GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
 		Anim.GetComponent<Animator>().SetInteger("Add", 1);
 		Anim2.GetComponent<Animator>().SetInteger("res", 1);
@@ -401,7 +400,7 @@ public class GMEA : MonoBehaviour
 		resultNow2.text = resultNow.text;
 		Invoke("correct",1f);
 		plus.text = "+15";
-		switch(x)
+		switch(animChoice)
 		{
 				case 1:
 					GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();

@@ -353,10 +353,10 @@ public class GMEE : MonoBehaviour
 	/// </summary>
 	public void half()
 	{
-		int tch1 = int.Parse(ch1.text);
-		int tch2 = int.Parse(ch2.text);
-		int tch3 = int.Parse(ch3.text);
-		if(tch1 == result && tch2 != result && tch3 != result)
+		int choice1 = int.Parse(ch1.text);
+		int choice2 = int.Parse(ch2.text);
+		int choice3 = int.Parse(ch3.text);
+		if(choice1 == result && choice2 != result && choice3 != result)
 		{
 			switch (Random.Range(1, 3))
 			{
@@ -370,7 +370,7 @@ public class GMEE : MonoBehaviour
 						break;
 			}
 		}
-		else if(tch1 != result && tch2 == result && tch3 != result)
+		else if(choice1 != result && choice2 == result && choice3 != result)
 		{
 			switch (Random.Range(1, 3))
 			{
@@ -384,7 +384,7 @@ public class GMEE : MonoBehaviour
 						break;
 			}
 		}
-		else if(tch1 != result && tch2 != result && tch3 == result)
+		else if(choice1 != result && choice2 != result && choice3 == result)
 		{
 			switch (Random.Range(1, 3))
 			{
@@ -416,10 +416,9 @@ public class GMEE : MonoBehaviour
 		}
 		else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
 		{
-				int temp = MoneySystem.GetMoney();
-				int neg = -temp;
-				MoneySystem.AddMoney(neg);
-				plus.text = "-" + temp.ToString();
+				int coins = MoneySystem.GetMoney();
+				MoneySystem.AddMoney(-coins);
+				plus.text = "-" + coins.ToString();
 				Anim.GetComponent<Animator>().SetInteger("Add", 2);
 				Invoke("correct",1f);
 		}
@@ -435,7 +434,7 @@ public class GMEE : MonoBehaviour
 	private void RandomCorrectAnim()
 	{
 		// Yields 1 or 2; both cases give 20 experience, only the first plays an animation.
-		int x = Random.Range(1,3);
+		int animChoice = Random.Range(1,3);
 		GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
 		Anim.GetComponent<Animator>().SetInteger("Add", 1);
 		Anim2.GetComponent<Animator>().SetInteger("res", 1);
@@ -443,7 +442,7 @@ public class GMEE : MonoBehaviour
 		resultNow2.text = resultNow.text;
 		Invoke("correct",1f);
 		plus.text = "+10";
-		switch(x)
+		switch(animChoice)
 		{
 				case 1:
 					GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();

@@ -61,11 +61,11 @@ public class GMEH : MonoBehaviour
         multiplier = UnityEngine.Random.Range(2, 11);
         minued = UnityEngine.Random.Range(100, 501);
         subtrahend = UnityEngine.Random.Range(1, minued);
-        // dividend is built as divisor times temp, so the division is exact. For example, 7 * 6
-        // gives the question 42 / 7 = 6.
+        // dividend is built as divisor times quotient, so the division is exact. For example,
+        // 7 * 6 gives the question 42 / 7 = 6.
         divisor = UnityEngine.Random.Range(2, 11);
-        int temp = UnityEngine.Random.Range(2, 11);
-        dividend = divisor * temp;
+        int quotient = UnityEngine.Random.Range(2, 11);
+        dividend = divisor * quotient;
         animations = GameObject.Find("Question Generator").GetComponent<Animation>();
         // Coins paid per correct answer. A skip pays half, which is 10.
         money = 20;
@@ -347,10 +347,10 @@ public class GMEH : MonoBehaviour
     /// </summary>
     public void half()
     {
-        int a = int.Parse(ch1.text);
-        int b = int.Parse(ch2.text);
-        int c = int.Parse(ch3.text);
-        if (a == result && b != result && c != result)
+        int choice1 = int.Parse(ch1.text);
+        int choice2 = int.Parse(ch2.text);
+        int choice3 = int.Parse(ch3.text);
+        if (choice1 == result && choice2 != result && choice3 != result)
         {
             // Range(1, 3) returns 1 or 2, choosing evenly between the two wrong buttons.
             switch (UnityEngine.Random.Range(1, 3))
@@ -363,7 +363,7 @@ public class GMEH : MonoBehaviour
                     break;
             }
         }
-        else if (a != result && b == result && c != result)
+        else if (choice1 != result && choice2 == result && choice3 != result)
         {
             switch (UnityEngine.Random.Range(1, 3))
             {
@@ -376,7 +376,7 @@ public class GMEH : MonoBehaviour
                     break;
             }
         }
-        else if (a != result && b != result && c == result)
+        else if (choice1 != result && choice2 != result && choice3 == result)
         {
             switch (UnityEngine.Random.Range(1, 3))
             {
@@ -409,12 +409,11 @@ public class GMEH : MonoBehaviour
         }
         else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
         {
-            int a  = MoneySystem.GetMoney() ;
-            int b = -a;
+            int coins  = MoneySystem.GetMoney() ;
 
 
-            MoneySystem.AddMoney(b);
-            plus.text = "-" + a;
+            MoneySystem.AddMoney(-coins);
+            plus.text = "-" + coins;
             Anim.GetComponent<Animator>().SetInteger("Add", 2);
             Invoke("correct", 1f);
         }
@@ -433,14 +432,14 @@ public class GMEH : MonoBehaviour
     {
 
         UnityEngine.GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
-        int rand = UnityEngine.Random.Range(1, 3);
+        int animChoice = UnityEngine.Random.Range(1, 3);
         Anim.GetComponent<Animator>().SetInteger("Add", 1);
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
         resultNow.text = "Correct !";
         resultNow2.text = resultNow.text;
         Invoke("correct", 1f);
         plus.text = "+20";
-        switch (rand)
+        switch (animChoice)
         {
             case 1:
                 UnityEngine.GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();

@@ -402,14 +402,13 @@ public class GMHA : MonoBehaviour
     /// </summary>
     public void half()
     {
-        int chose1 = int.Parse(ch1.text);
-        int chose2 = int.Parse(ch2.text);
-        int chose3 = int.Parse(ch3.text);
-        if (chose1 == result && chose2 != result && chose3 != result)
+        int choice1 = int.Parse(ch1.text);
+        int choice2 = int.Parse(ch2.text);
+        int choice3 = int.Parse(ch3.text);
+        if (choice1 == result && choice2 != result && choice3 != result)
         {
             // Random.Range(1, 3) returns 1 or 2, so the default branch never runs.
-            int r = Random.Range(1, 3);
-            switch (r)
+            switch (Random.Range(1, 3))
             {
                 case 1:
                     ch2.text = string.Empty;
@@ -421,10 +420,9 @@ public class GMHA : MonoBehaviour
                    break;
             }
         }
-        else if (chose1 != result && chose2 == result && chose3 != result)
+        else if (choice1 != result && choice2 == result && choice3 != result)
         {
-            int y = Random.Range(1, 3);
-            switch (y)
+            switch (Random.Range(1, 3))
             {
                 case 1:
                     ch1.text = string.Empty;
@@ -436,10 +434,9 @@ public class GMHA : MonoBehaviour
                     break;
             }
         }
-        else if (chose1 != result && chose2 != result && chose3 == result)
+        else if (choice1 != result && choice2 != result && choice3 == result)
         {
-            int z = Random.Range(1, 3);
-            switch (z)
+            switch (Random.Range(1, 3))
             {
                 case 1:
                     ch1.text = string.Empty;
@@ -469,10 +466,9 @@ public class GMHA : MonoBehaviour
         }
         else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
         {
-            int x = MoneySystem.GetMoney();
-            int y = -(x);
-            MoneySystem.AddMoney(y);
-            plus.text = "-" + x.ToString();
+            int coins = MoneySystem.GetMoney();
+            MoneySystem.AddMoney(-coins);
+            plus.text = "-" + coins.ToString();
             Anim.GetComponent<Animator>().SetInteger("Add", 2);
             Invoke("correct", 1f);
         }
@@ -487,15 +483,15 @@ public class GMHA : MonoBehaviour
     private void RandomCorrectAnim()
     {
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
-        // index is 1 or 2; both branches give the same 55 exp.
-        int index = UnityEngine.Random.Range(1,3);
+        // animChoice is 1 or 2; both branches give the same 55 exp.
+        int animChoice = UnityEngine.Random.Range(1,3);
         Anim.GetComponent<Animator>().SetInteger("Add", 1);
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
         resultNow.text = "Correct !";
         resultNow2.text = resultNow.text;
         Invoke("correct", 1f);
         plus.text = "+30";
-        switch (index)
+        switch (animChoice)
         {
             case 1:
                 GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();

@@ -51,8 +51,8 @@ public class GMHE : MonoBehaviour
         // range is empty and returns 1.
         subtrahend = UnityEngine.Random.Range(1, minued);
         divisor = UnityEngine.Random.Range(2, 11);
-        int Q1 = UnityEngine.Random.Range(2, 11);
-        dividend = divisor * Q1;
+        int quotient = UnityEngine.Random.Range(2, 11);
+        dividend = divisor * quotient;
         animations = GameObject.Find("Question Generator").GetComponent<Animation>();
         money = 25;
         initscore = score;
@@ -361,10 +361,10 @@ public class GMHE : MonoBehaviour
     /// </summary>
     public void half()
     {
-        int buffer1 = int.Parse(ch1.text);
-        int buffer2 = int.Parse(ch2.text);
-        int buffer3 = int.Parse(ch3.text);
-        if (buffer1 == result && buffer2 != result && buffer3 != result)
+        int choice1 = int.Parse(ch1.text);
+        int choice2 = int.Parse(ch2.text);
+        int choice3 = int.Parse(ch3.text);
+        if (choice1 == result && choice2 != result && choice3 != result)
         {
             // Range(1, 3) returns only 1 or 2, so the default case is never used.
             switch (UnityEngine.Random.Range(1, 3))
@@ -381,7 +381,7 @@ public class GMHE : MonoBehaviour
                     break;
             }
         }
-        else if (buffer1 != result && buffer2 == result && buffer3 != result)
+        else if (choice1 != result && choice2 == result && choice3 != result)
         {
             switch (UnityEngine.Random.Range(1, 3))
             {
@@ -397,7 +397,7 @@ public class GMHE : MonoBehaviour
                     break;
             }
         }
-        else if (buffer1 != result && buffer2 != result && buffer3 == result)
+        else if (choice1 != result && choice2 != result && choice3 == result)
         {
             switch (UnityEngine.Random.Range(1, 3))
             {
@@ -436,10 +436,9 @@ public class GMHE : MonoBehaviour
         }
         else if (MoneySystem.GetMoney() < 5 && MoneySystem.GetMoney() > 0)
         {
-            int buffer1 = MoneySystem.GetMoney();
-            int buffer2 = -buffer1;
-            MoneySystem.AddMoney(buffer2);
-            plus.text = "-" + buffer1;
+            int coins = MoneySystem.GetMoney();
+            MoneySystem.AddMoney(-coins);
+            plus.text = "-" + coins;
            
             Anim.GetComponent<Animator>().SetInteger("Add", 2);
             Invoke("correct", 1);
@@ -458,7 +457,7 @@ public class GMHE : MonoBehaviour
 
 
         // Picks 1 or 2; both add 50 experience.
-        int t1 = UnityEngine.Random.Range(1, 3);
+        int animChoice = UnityEngine.Random.Range(1, 3);
         Anim.GetComponent<Animator>().SetInteger("Add", 1);
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
         resultNow.text = "Correct !";
@@ -466,7 +465,7 @@ public class GMHE : MonoBehaviour
         Invoke("correct", 1);
         plus.text = "+25";
 
-        switch (t1)
+        switch (animChoice)
         {
 
             //MonkeyAnimationController

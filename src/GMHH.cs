@@ -88,10 +88,10 @@ public class GMHH : MonoBehaviour
         // minued is 1 the range is empty and Unity returns 1, giving zero.
         subtrahend = Random.Range(1, minued);
         divisor = Random.Range(2, 11);
-        var k = Random.Range(2, 11);
-        // Building the dividend as divisor * k keeps a division result whole, for example divisor
-        // 4 and k 7 give 28.
-        dividend = divisor * k;
+        var quotient = Random.Range(2, 11);
+        // Building the dividend as divisor * quotient keeps a division result whole, for example
+        // divisor 4 and quotient 7 give 28.
+        dividend = divisor * quotient;
         animations = GameObject.Find("Question Generator").GetComponent<Animation>();
         money = 35;  
         operatorStringpl = "+";
@@ -441,10 +441,10 @@ public class GMHH : MonoBehaviour
     //Half powerup
     public void half()
     {
-        var a = int.Parse(ch1.text);
-        var b = int.Parse(ch2.text);
-        var c = int.Parse(ch3.text);
-        if (a == result && b != result && c != result)
+        var choice1 = int.Parse(ch1.text);
+        var choice2 = int.Parse(ch2.text);
+        var choice3 = int.Parse(ch3.text);
+        if (choice1 == result && choice2 != result && choice3 != result)
         {
             switch (Random.Range(1, 3))
             {
@@ -458,7 +458,7 @@ public class GMHH : MonoBehaviour
                     break;
             }
         }
-        else if (a != result && b == result && c != result)
+        else if (choice1 != result && choice2 == result && choice3 != result)
         {
             switch (Random.Range(1, 3))
             {
@@ -472,7 +472,7 @@ public class GMHH : MonoBehaviour
                     break;
             }
         }
-        else if (a != result && b != result && c == result)
+        else if (choice1 != result && choice2 != result && choice3 == result)
         {
             switch (Random.Range(1, 3))
             {
@@ -502,10 +502,9 @@ public class GMHH : MonoBehaviour
         {
             // Negates the whole balance so money lands exactly on zero, e.g. 3 coins becomes -3
             // added.
-            var money = MoneySystem.GetMoney();
-            var MMMoney = -money;
-            MoneySystem.AddMoney(MMMoney);
-            plus.text= "-" + money;
+            var coins = MoneySystem.GetMoney();
+            MoneySystem.AddMoney(-coins);
+            plus.text= "-" + coins;
             Anim.GetComponent<Animator>().SetInteger("Add", 2);
             Invoke("correct", 1f);
         }
@@ -522,7 +521,7 @@ public class GMHH : MonoBehaviour
     private void RandomCorrectAnim()
     {
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();
-        int anim = Random.Range(1,3);
+        int animChoice = Random.Range(1,3);
         Anim.GetComponent<Animator>().SetInteger("Add", 1);
         Anim2.GetComponent<Animator>().SetInteger("res", 1);
         resultNow.text = "Correct !";
@@ -530,7 +529,7 @@ public class GMHH : MonoBehaviour
         Invoke("correct", 1f);
         plus.text = "+35";
 
-        switch (anim)
+        switch (animChoice)
         {
             case 1:
                 GameObject.Find("monkey").GetComponent<MonkeyAnimationController>().Goofy();

@@ -35,10 +35,10 @@ public class GMHigh : MonoBehaviour
         // least 1; minued of 1 gives an empty range.
         subtrahend = Random.Range(1, minued);
         divisor = Random.Range(2, 6);
-        int r = Random.Range(2, 6);
+        int quotient = Random.Range(2, 6);
         // Dividend is built as a multiple of divisor so integer division is exact, e.g. 4 * 3 =
         // 12, 12 / 4 = 3.
-        dividend = divisor * r;
+        dividend = divisor * quotient;
         animations = GameObject.Find("Question Generator").GetComponent<Animation>();
         // Snapshot used by Default to tell whether the question was answered before time ran out.
         initscore = score;
