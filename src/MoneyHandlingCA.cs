@@ -234,8 +234,7 @@ public class MoneyHandlingCA : MonoBehaviour
                 {
                     // Adds exactly enough to bring the timer back to 10. For example, 3.5 seconds
                     // left adds 6.5. If more than 10 seconds remain, the amount is negative.
-                    float a = 10f - test;
-                    GameObject.Find("_GM").GetComponent<TimerCA>().Addtime(a);
+                    GameObject.Find("_GM").GetComponent<TimerCA>().Addtime(10f - test);
                     valTime = valTime - 1;
                     t3 = t3 - 1;
                     Time1.gameObject.SetActive(false);

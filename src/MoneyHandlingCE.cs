@@ -244,8 +244,7 @@ public class MoneyHandlingCE : MonoBehaviour
                     // This tops the timer back up to 10 rather than adding a fixed amount. For
                     // example, with 3.5 left it adds 6.5. The value in test is at most one frame
                     // old.
-                    float timeneeded = 10 - test;
-                    GameObject.Find("_GM").GetComponent<TimerCE>().Addtime(timeneeded);
+                    GameObject.Find("_GM").GetComponent<TimerCE>().Addtime(10 - test);
                     valTime = valTime - 1;
                     t3 = t3 - 1;
                     Time1.gameObject.SetActive(false);

@@ -190,8 +190,7 @@ public class MoneyHandlingCH : MonoBehaviour
                 if (valTime > 0)
                 {
                     // Tops the timer up to 10 seconds, e.g. 3.5 s left adds 6.5.
-                    float a = 10 - (test);
-                    GameObject.Find("_GM").GetComponent<TimerCH>().Addtime(a);
+                    GameObject.Find("_GM").GetComponent<TimerCH>().Addtime(10 - test);
                     valTime = valTime - 1;
                     t3 = t3 - 1;
                     Time1.gameObject.SetActive(false);

@@ -220,8 +220,7 @@ public class MoneyHandlingEA : MonoBehaviour
                 if (valTime > 0) {
                     // Adds exactly what is missing from a full 10 seconds. For example, with 3.2
                     // left it adds 6.8, which brings the timer back to 10.
-                    float temp = 10f - test;
-                    GameObject.Find("_GM").GetComponent<TimerEA>().Addtime(temp);
+                    GameObject.Find("_GM").GetComponent<TimerEA>().Addtime(10f - test);
                     valTime = valTime - 1;
                     t3--;
                     Time1.gameObject.SetActive(false);

@@ -44,89 +44,89 @@ public class MoneyHandlingEE : MonoBehaviour
             {
                 
                 item[0].SetActive(true);
-               for (int item1 = 1; item1 <= 8; item1++)
+               for (int i = 1; i <= 8; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
             }
       else if(PlayerPrefs.GetInt("Equip") == 1)
             {
                 item[0].SetActive(false);
                 item[1].SetActive(true);
-               for (int item1 = 2; item1 <= 8; item1++)
+               for (int i = 2; i <= 8; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
             }
       else if(PlayerPrefs.GetInt("Equip") == 2)
             {
                 
-               for (int item1 = 0; item1 <= 1; item1++)
+               for (int i = 0; i <= 1; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
                 item[2].SetActive(true);
-               for (int item1 = 3; item1 <= 8; item1++)
+               for (int i = 3; i <= 8; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
             }
       else if(PlayerPrefs.GetInt("Equip") == 3)
             {
                 
-               for (int item1 = 0; item1 <= 2; item1++)
+               for (int i = 0; i <= 2; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
                 item[3].SetActive(true);
-               for (int item1 = 4; item1 <= 8; item1++)
+               for (int i = 4; i <= 8; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
             }
        else if(PlayerPrefs.GetInt("Equip") == 4)
             {
                 
-               for (int item1 = 0; item1 <= 3; item1++)
+               for (int i = 0; i <= 3; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
                 item[4].SetActive(true);
-               for (int item1 = 5; item1 <= 8; item1++)
+               for (int i = 5; i <= 8; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
             }
       else if(PlayerPrefs.GetInt("Equip") == 5)
             {
                 
-               for (int item1 = 0; item1 <= 4; item1++)
+               for (int i = 0; i <= 4; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
                 item[5].SetActive(true);
-               for (int item1 = 6; item1 <= 8; item1++)
+               for (int i = 6; i <= 8; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
             }
        else if(PlayerPrefs.GetInt("Equip") == 6)
             {
-               for (int item1 = 0; item1 <= 5; item1++)
+               for (int i = 0; i <= 5; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
                 item[6].SetActive(true);
-                for (int item1 = 7; item1 <= 8; item1++)
+                for (int i = 7; i <= 8; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
             }
         else if(PlayerPrefs.GetInt("Equip") == 7)
             {
-                for (int item1 = 0; item1 <= 6; item1++)
+                for (int i = 0; i <= 6; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
                 item[7].SetActive(true);
                  
@@ -135,18 +135,18 @@ public class MoneyHandlingEE : MonoBehaviour
             }
         else if(PlayerPrefs.GetInt("Equip") == 8)
             {
-                for (int item1 = 0; item1 <= 7; item1++)
+                for (int i = 0; i <= 7; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
                 item[8].SetActive(true);
                 
             }
             else if(PlayerPrefs.GetInt("Equip") == 9)
             {
-               for (int item1 = 0; item1 <= 8; item1++)
+               for (int i = 0; i <= 8; i++)
                 {
-                item[item1].SetActive(false);
+                item[i].SetActive(false);
                 }
                 
                 
@@ -216,8 +216,7 @@ public class MoneyHandlingEE : MonoBehaviour
             if(valTime > 0)
                     {
                         // Tops the timer up to a full 10 seconds, e.g. 3.5 left gives 6.5 more.
-                        float temp = 10 - test;
-                        GameObject.Find("_GM").GetComponent<TimerEE>().Addtime(temp);
+                        GameObject.Find("_GM").GetComponent<TimerEE>().Addtime(10 - test);
                         valTime = valTime - 1;
                         t3 = t3 - 1;
                         Time1.gameObject.SetActive(false);

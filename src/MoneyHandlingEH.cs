@@ -174,8 +174,7 @@ public class MoneyHandlingEH : MonoBehaviour
                 {
                     // Adds the gap to 10, so the timer lands on 10 whatever was left. For example,
                     // 3.5 seconds left adds 6.5. test holds the value from the last Update.
-                    float t = 10 - test;
-                    GameObject.Find("_GM").GetComponent<TimerEH>().Addtime(t);
+                    GameObject.Find("_GM").GetComponent<TimerEH>().Addtime(10 - test);
                     valTime -= 1;
                     t3 = t3 - 1;
                     Time1.gameObject.SetActive(false);

@@ -183,8 +183,7 @@ public class MoneyHandlingHA : MonoBehaviour
                 if (valTime>0)
                 {
                     // Tops the timer up to 10 seconds: with 3.5 left it adds 6.5.
-                    float val = 10 - test;
-                    GameObject.Find("_GM").GetComponent<TimerHA>().Addtime(val);
+                    GameObject.Find("_GM").GetComponent<TimerHA>().Addtime(10 - test);
                     valTime--;
                     t3--;
                     Time1.gameObject.SetActive(false);

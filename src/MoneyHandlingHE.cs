@@ -197,8 +197,7 @@ public class MoneyHandlingHE : MonoBehaviour
                 if (valTime > 0)
                 {
                     // Tops the timer back up to 10, e.g. 3.5 left adds 6.5.
-                    float timerminus = 10 - test;
-                    GameObject.Find("_GM").GetComponent<TimerHE>().Addtime(timerminus);
+                    GameObject.Find("_GM").GetComponent<TimerHE>().Addtime(10 - test);
 
                     valTime = valTime - 1;
                     t3 = t3 - 1;

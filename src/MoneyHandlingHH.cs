@@ -212,8 +212,7 @@ public class MoneyHandlingHH : MonoBehaviour
                     if (valTime > 0)
                     {
                         // Tops the timer back up to exactly 10 seconds, e.g. 3.2 left adds 6.8.
-                        float x1 = 10 - test;
-                        GameObject.Find("_GM").GetComponent<TimerHH>().Addtime(x1);
+                        GameObject.Find("_GM").GetComponent<TimerHH>().Addtime(10 - test);
                         valTime = valTime - 1;
                         t3 = t3 - 1;
 
