@@ -24,16 +24,16 @@ public class MoneySystem : MonoBehaviour
             {
                 if (GameObject.Find("MoneySystem"))
                 {
-                    GameObject MoneySystemGameObj = GameObject.Find("MoneySystem");
-                    if (MoneySystemGameObj.GetComponent<MoneySystem>())
+                    GameObject moneySystemGameObj = GameObject.Find("MoneySystem");
+                    if (moneySystemGameObj.GetComponent<MoneySystem>())
                     {
                         //if the GameObject has the script already attached, then assign it
-                        _instance = MoneySystemGameObj.GetComponent<MoneySystem>();
+                        _instance = moneySystemGameObj.GetComponent<MoneySystem>();
                     }
                     else
                     {
                         //if the GameObject doesn't have the script already attached, then add it and assign it
-                        _instance = MoneySystemGameObj.AddComponent<MoneySystem>();
+                        _instance = moneySystemGameObj.AddComponent<MoneySystem>();
                     }
                 }
                 else
@@ -106,26 +106,26 @@ public class MoneySystem : MonoBehaviour
         switch (choi)
         {
             case (1):
-                int timep = 250;
-                if (instance.money - timep >= 0)
+                int cost = 250;
+                if (instance.money - cost >= 0)
                 {
-                    instance.money -= timep;
+                    instance.money -= cost;
                     AddTime(5);
                 }
                 return true;
             case (2):
-                timep = 500;
-                if (instance.money - timep >= 0)
+                cost = 500;
+                if (instance.money - cost >= 0)
                 {
-                    instance.money -= timep;
+                    instance.money -= cost;
                     AddHalf(5);
                 }
                 return true;
             case (3):
-                timep = 750;
-                if (instance.money - timep >= 0)
+                cost = 750;
+                if (instance.money - cost >= 0)
                 {
-                    instance.money -= timep;
+                    instance.money -= cost;
                     AddSkip(5);
                 }
                 return true;

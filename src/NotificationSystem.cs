@@ -19,7 +19,7 @@ public class NotificationSystem : MonoBehaviour
             {
                 if (GameObject.Find("NotificationSystem"))
                 {
-                    GameObject go = GameObject.Find("NotificationSystem") as GameObject;
+                    GameObject go = GameObject.Find("NotificationSystem");
                     if (go.GetComponent<NotificationSystem>())
                     {
                         _instance = go.GetComponent<NotificationSystem>();

@@ -21,7 +21,7 @@ void Start()
         {
 
             // Only the latest bullet is kept in the handler, so clear() destroys that one alone.
-            Temporary_Bullet_Handler = Instantiate(Bullet, Bullet_Emitter.transform.position, Bullet_Emitter.transform.rotation) as GameObject;
+            Temporary_Bullet_Handler = Instantiate(Bullet, Bullet_Emitter.transform.position, Bullet_Emitter.transform.rotation);
             // Fixed scale of 30 replaces whatever scale the prefab has.
             Temporary_Bullet_Handler.transform.localScale = new Vector3(30, 30, 30);
             Rigidbody Temporary_RigidBody;
@@ -39,7 +39,7 @@ void Start()
     /// </summary>
     public void fire()
     {
-        Temporary_Bullet_Handler = Instantiate(Bullet, Bullet_Emitter.transform.position, Bullet_Emitter.transform.rotation) as GameObject;
+        Temporary_Bullet_Handler = Instantiate(Bullet, Bullet_Emitter.transform.position, Bullet_Emitter.transform.rotation);
         Temporary_Bullet_Handler.transform.localScale = new Vector3(30, 30, 30);
         Rigidbody Temporary_RigidBody;
         Temporary_RigidBody = Temporary_Bullet_Handler.GetComponent<Rigidbody>();

@@ -40,11 +40,11 @@ public class RandomObjectGenerator : MonoBehaviour
        {
             // Unlike the other spawns this one has no parent, and it follows Cube (1) on x and the
             // monkey on y and z.
-            GameObject amoun = UnityEngine.Object.Instantiate(cube) as GameObject;
-            amoun.transform.position = new Vector3(xc+8.401057f, y - 2.50000f, z);
-            amoun.transform.eulerAngles = new Vector3(0F, 90.00001F,0F);
-            amoun.transform.localScale = new Vector3(8.401057f, 5.23951F, 5.23951F);
-            Destroy(amoun, 10);
+            GameObject obstacle = UnityEngine.Object.Instantiate(cube);
+            obstacle.transform.position = new Vector3(xc+8.401057f, y - 2.50000f, z);
+            obstacle.transform.eulerAngles = new Vector3(0F, 90.00001F,0F);
+            obstacle.transform.localScale = new Vector3(8.401057f, 5.23951F, 5.23951F);
+            Destroy(obstacle, 10);
         }
         if (Input.GetKey(KeyCode.Alpha1))
         { 
@@ -77,34 +77,34 @@ public class RandomObjectGenerator : MonoBehaviour
     {
         // position and eulerAngles are world values, so the Clone parent does not shift the spawn,
         // but localScale is still multiplied by Clone's scale.
-        GameObject amount = UnityEngine.Object.Instantiate(tree, Clone) as GameObject;
+        GameObject obstacle = UnityEngine.Object.Instantiate(tree, Clone);
        // Spawns 25 units ahead of the monkey at fixed y and z, so only the monkey's x is followed.
-       amount.transform.position = new Vector3(x+ 25.00000f, -14.20000f, -24.90000f);
-        amount.transform.eulerAngles = new Vector3(0,178.953f,0);
-        amount.transform.localScale = new Vector3(5.312314F, 5.312314F, 5.312314F);
-       Destroy(amount,10);
+       obstacle.transform.position = new Vector3(x+ 25.00000f, -14.20000f, -24.90000f);
+        obstacle.transform.eulerAngles = new Vector3(0,178.953f,0);
+        obstacle.transform.localScale = new Vector3(5.312314F, 5.312314F, 5.312314F);
+       Destroy(obstacle,10);
     }
     void makeRock()
     {
-        GameObject amount = UnityEngine.Object.Instantiate(rock, Clone) as GameObject;
-      amount.transform.position = new Vector3(x + 25.00000f, -9.25f, -16.82000f);
-        amount.transform.eulerAngles = new Vector3(0,0,0);
-        amount.transform.localScale = new Vector3(3f, 3f, 3
+        GameObject obstacle = UnityEngine.Object.Instantiate(rock, Clone);
+      obstacle.transform.position = new Vector3(x + 25.00000f, -9.25f, -16.82000f);
+        obstacle.transform.eulerAngles = new Vector3(0,0,0);
+        obstacle.transform.localScale = new Vector3(3f, 3f, 3
             );
-        Destroy(amount, 10);
+        Destroy(obstacle, 10);
     }
     void makeTrunk()
     {
-        GameObject amount = UnityEngine.Object.Instantiate(trunk, Clone) as GameObject;
-        amount.transform.position = new Vector3(x + 25.00000f, -9.25f, -16.82000f);
-        amount.transform.eulerAngles = new Vector3(0, 10.82f, 0);
-        amount.transform.localScale = new Vector3(1F, 1F, 1F);
-        Destroy(amount, 10);
+        GameObject obstacle = UnityEngine.Object.Instantiate(trunk, Clone);
+        obstacle.transform.position = new Vector3(x + 25.00000f, -9.25f, -16.82000f);
+        obstacle.transform.eulerAngles = new Vector3(0, 10.82f, 0);
+        obstacle.transform.localScale = new Vector3(1F, 1F, 1F);
+        Destroy(obstacle, 10);
     }
     void makeBanana()
     {
         // Overwritten on each spawn, so Destroy() and removeC() reach only the newest banana.
-        bananaclone = UnityEngine.Object.Instantiate(banana, Clone) as GameObject;
+        bananaclone = UnityEngine.Object.Instantiate(banana, Clone);
         bananaclone.transform.position = new Vector3(x + 25.00000f, -7.25f, -16.82f);
         bananaclone.transform.eulerAngles = new Vector3(0, 10.82f, 0);
         bananaclone.transform.localScale = new Vector3(15F, 15F, 15F);
@@ -115,12 +115,12 @@ public class RandomObjectGenerator : MonoBehaviour
     {
         // Trunk at x+28 and banana at x+30, with the banana 2.1 units higher (-7.15 against
         // -9.25).
-        GameObject amount = UnityEngine.Object.Instantiate(trunk, Clone) as GameObject;
-        amount.transform.position = new Vector3(x + 28.00000f, -9.250000f, -16.82000f);
-        amount.transform.eulerAngles = new Vector3(0, 10.82f, 0);
-        amount.transform.localScale = new Vector3(1F, 1F, 1F);
-        Destroy(amount, 10);
-        bananaclone = UnityEngine.Object.Instantiate(banana, Clone) as GameObject;
+        GameObject obstacle = UnityEngine.Object.Instantiate(trunk, Clone);
+        obstacle.transform.position = new Vector3(x + 28.00000f, -9.250000f, -16.82000f);
+        obstacle.transform.eulerAngles = new Vector3(0, 10.82f, 0);
+        obstacle.transform.localScale = new Vector3(1F, 1F, 1F);
+        Destroy(obstacle, 10);
+        bananaclone = UnityEngine.Object.Instantiate(banana, Clone);
    
         bananaclone.transform.position = new Vector3(x + 30.00000f, -7.150000f, -16.82f);
         bananaclone.transform.eulerAngles = new Vector3(0, 10.82f, 0);

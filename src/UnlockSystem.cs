@@ -35,21 +35,21 @@ public class UnlockSystem : MonoBehaviour
             {
                 if (GameObject.Find("UnlockSystem"))
                 {
-                    GameObject temp = GameObject.Find("UnlockSystem");
-                    if (temp.GetComponent<UnlockSystem>())
+                    GameObject unlockSystemGameObj = GameObject.Find("UnlockSystem");
+                    if (unlockSystemGameObj.GetComponent<UnlockSystem>())
                     {
-                        _instance = temp.GetComponent<UnlockSystem>();
+                        _instance = unlockSystemGameObj.GetComponent<UnlockSystem>();
                     }
                     else
                     {
-                        _instance = temp.AddComponent<UnlockSystem>();
+                        _instance = unlockSystemGameObj.AddComponent<UnlockSystem>();
                     }
                 }
                 else
                 {
-                    GameObject temp = new GameObject();
-                    temp.name = "UnlockSystem";
-                    _instance = temp.AddComponent<UnlockSystem>();
+                    GameObject newInstanceOfGameObj = new GameObject();
+                    newInstanceOfGameObj.name = "UnlockSystem";
+                    _instance = newInstanceOfGameObj.AddComponent<UnlockSystem>();
                 }
             }
 
