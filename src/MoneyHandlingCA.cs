@@ -28,9 +28,9 @@ public class MoneyHandlingCA : MonoBehaviour
 
     private int valueskip = 0;
     private int valuehalf = 0;
-    private int t1;
-    private int t2;
-    private int t3;
+    private int skipUsed;
+    private int halfUsed;
+    private int timeUsed;
     public int testvalskip;
 
     /// <summary>
@@ -209,10 +209,10 @@ public class MoneyHandlingCA : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMCA>().Skipquestion();
                     valSkip = valSkip - 1;
-                    // t1, t2 and t3 count down with each use and are passed to AddSkip, AddHalf
-                    // and AddTime, so stored totals shrink by the number used. For example, two
-                    // skips give AddSkip(-2).
-                    t1 = t1 - 1;
+                    // skipUsed, halfUsed and timeUsed count down with each use and are passed to
+                    // AddSkip, AddHalf and AddTime, so stored totals shrink by the number used. For
+                    // example, two skips give AddSkip(-2).
+                    skipUsed = skipUsed - 1;
                     // Each power-up button hides after one use, so each can be used at most once
                     // per question; OnquestionLoad shows it again.
                     Skip.gameObject.SetActive(false);
@@ -223,7 +223,7 @@ public class MoneyHandlingCA : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMCA>().half();
                     valHalf = valHalf - 1;
-                    t2 = t2 - 1;
+                    halfUsed = halfUsed - 1;
                     Half.gameObject.SetActive(false);
 
                    
@@ -236,7 +236,7 @@ public class MoneyHandlingCA : MonoBehaviour
                     // left adds 6.5. If more than 10 seconds remain, the amount is negative.
                     GameObject.Find("_GM").GetComponent<TimerCA>().Addtime(10f - test);
                     valTime = valTime - 1;
-                    t3 = t3 - 1;
+                    timeUsed = timeUsed - 1;
                     Time1.gameObject.SetActive(false);
 
                     
@@ -253,16 +253,16 @@ public class MoneyHandlingCA : MonoBehaviour
     /// </summary>
     private void OnApplicationQuit()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void SceneLoadSave()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void OnquestionLoad()

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Drives the in-run power-up buttons and shows the equipped outfit. Stock counts come from
-/// MoneySystem, and per-run usage is kept in t1..t3 until saved back.
+/// MoneySystem, and per-run usage is kept in skipUsed, halfUsed and timeUsed until saved back.
 /// </summary>
 public class MoneyHandlingCE : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class MoneyHandlingCE : MonoBehaviour
     private int valueskip;
     private int valuehalf;
 
-    private int t1, t2, t3;
+    private int skipUsed, halfUsed, timeUsed;
 
     public int testvalskip;
     public int valSkip, valHalf, valTime;
@@ -217,9 +217,10 @@ public class MoneyHandlingCE : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMCE>().Skipquestion();
                     valSkip = valSkip - 1;
-                    // t1..t3 count uses as negatives, and SceneLoadSave or OnApplicationQuit adds
-                    // them to the stored totals. Two skips give t1 = -2.
-                    t1 = t1 - 1;
+                    // skipUsed, halfUsed and timeUsed count uses as negatives, and SceneLoadSave or
+                    // OnApplicationQuit adds them to the stored totals. Two skips give
+                    // skipUsed = -2.
+                    skipUsed = skipUsed - 1;
                     Skip.gameObject.SetActive(false);
 
                 }
@@ -231,7 +232,7 @@ public class MoneyHandlingCE : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMCE>().half();
                     valHalf = valHalf - 1;
-                    t2 = t2 - 1;
+                    halfUsed = halfUsed - 1;
                     Half.gameObject.SetActive(false);
                 }
                 break;
@@ -246,7 +247,7 @@ public class MoneyHandlingCE : MonoBehaviour
                     // old.
                     GameObject.Find("_GM").GetComponent<TimerCE>().Addtime(10 - test);
                     valTime = valTime - 1;
-                    t3 = t3 - 1;
+                    timeUsed = timeUsed - 1;
                     Time1.gameObject.SetActive(false);
                 }
                 break;
@@ -261,25 +262,25 @@ public class MoneyHandlingCE : MonoBehaviour
     {
         // Only the used amounts are applied, so stock bought elsewhere during the run is not
         // overwritten.
-        MoneySystem.AddSkip(t1);
+        MoneySystem.AddSkip(skipUsed);
 
-        MoneySystem.AddHalf(t2);
+        MoneySystem.AddHalf(halfUsed);
 
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddTime(timeUsed);
     }
 
 
     /// <summary>
     /// Scene changes call this before loading. Calling it twice would subtract the same usage
-    /// twice, because t1..t3 are not cleared here.
+    /// twice, because skipUsed, halfUsed and timeUsed are not cleared here.
     /// </summary>
     public void SceneLoadSave()
     {
-        MoneySystem.AddSkip(t1);
+        MoneySystem.AddSkip(skipUsed);
 
-        MoneySystem.AddHalf(t2);
+        MoneySystem.AddHalf(halfUsed);
 
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddTime(timeUsed);
     }
 
     /// <summary>

@@ -22,9 +22,9 @@ public class MoneyHandlingCH : MonoBehaviour
     public int currentLevel;
     public float test;
     public bool temp;
-    private int t1;
-    private int t2;
-    private int t3;
+    private int skipUsed;
+    private int halfUsed;
+    private int timeUsed;
     public int a;
     public int b;
     public int c;
@@ -171,9 +171,9 @@ public class MoneyHandlingCH : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMCH>().Skipquestion();
                     valSkip = valSkip - 1;
-                    // t1, t2 and t3 count uses as negative numbers and are added to the stored
-                    // totals on quit or save.
-                    t1 = t1 - 1;
+                    // skipUsed, halfUsed and timeUsed count uses as negative numbers and are added
+                    // to the stored totals on quit or save.
+                    skipUsed = skipUsed - 1;
                     Skip.gameObject.SetActive(false);
                 }
                 break;
@@ -182,7 +182,7 @@ public class MoneyHandlingCH : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMCH>().half();
                     valHalf = valHalf - 1;
-                    t2 = t2 - 1;
+                    halfUsed = halfUsed - 1;
                     Half.gameObject.SetActive(false);
                 }
                 break;
@@ -192,7 +192,7 @@ public class MoneyHandlingCH : MonoBehaviour
                     // Tops the timer up to 10 seconds, e.g. 3.5 s left adds 6.5.
                     GameObject.Find("_GM").GetComponent<TimerCH>().Addtime(10 - test);
                     valTime = valTime - 1;
-                    t3 = t3 - 1;
+                    timeUsed = timeUsed - 1;
                     Time1.gameObject.SetActive(false);
                 }
                 break;
@@ -200,15 +200,15 @@ public class MoneyHandlingCH : MonoBehaviour
     }
     private void OnApplicationQuit()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
     public void SceneLoadSave()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
     /// <summary>
     /// Shows only the power-up buttons that still have uses left this run.

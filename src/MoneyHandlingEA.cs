@@ -17,9 +17,9 @@ public class MoneyHandlingEA : MonoBehaviour
     /// Net change to each stored stock during this run. Each use subtracts one, so the value is
     /// zero or negative when saved.
     /// </summary>
-    private int t1;
-    private int t2;
-    private int t3;
+    private int skipUsed;
+    private int halfUsed;
+    private int timeUsed;
 
     public int testvalskip;
     public int valSkip;
@@ -202,7 +202,7 @@ public class MoneyHandlingEA : MonoBehaviour
                 if (valSkip > 0) {
                     GameObject.Find("_GM").GetComponent<GMEA>().Skipquestion();
                     valSkip = valSkip - 1;
-                    t1--;
+                    skipUsed--;
                     Skip.gameObject.SetActive(false);
                 }
                 break;
@@ -211,7 +211,7 @@ public class MoneyHandlingEA : MonoBehaviour
                 if (valHalf > 0) {
                     GameObject.Find("_GM").GetComponent<GMEA>().half();
                     valHalf = valHalf - 1;
-                    t2--;
+                    halfUsed--;
                     Half.gameObject.SetActive(false);
                 }
                 break;
@@ -222,7 +222,7 @@ public class MoneyHandlingEA : MonoBehaviour
                     // left it adds 6.8, which brings the timer back to 10.
                     GameObject.Find("_GM").GetComponent<TimerEA>().Addtime(10f - test);
                     valTime = valTime - 1;
-                    t3--;
+                    timeUsed--;
                     Time1.gameObject.SetActive(false);
                 }
                 break;
@@ -236,16 +236,16 @@ public class MoneyHandlingEA : MonoBehaviour
     /// </summary>
     private void OnApplicationQuit()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void SceneLoadSave()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     /// <summary>

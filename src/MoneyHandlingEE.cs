@@ -12,9 +12,9 @@ public class MoneyHandlingEE : MonoBehaviour
 
     private int valuehalf = 0;
 
-    private int t1 = 0;
-    private int t2 = 0;
-    private int t3 = 0;
+    private int skipUsed = 0;
+    private int halfUsed = 0;
+    private int timeUsed = 0;
     [SerializeField] private Text Money;
     [SerializeField] private Button Skip;
     [SerializeField] private Button Half;
@@ -191,9 +191,9 @@ public class MoneyHandlingEE : MonoBehaviour
                         GameObject.Find("_GM").GetComponent<GMEE>().Skipquestion();
                         
                             valSkip = valSkip- 1;
-                            // t1, t2 and t3 gather uses as negative numbers that are written back
-                            // to storage on quit or scene change.
-                            t1 = t1 - 1;
+                            // skipUsed, halfUsed and timeUsed gather uses as negative numbers that
+                            // are written back to storage on quit or scene change.
+                            skipUsed = skipUsed - 1;
                             
                             // Hides the button so each power-up is used at most once per question.
                             Skip.gameObject.SetActive(false);
@@ -207,7 +207,7 @@ public class MoneyHandlingEE : MonoBehaviour
                         GameObject.Find("_GM").GetComponent<GMEE>().half();
                         
                             valHalf = valHalf - 1;
-                            t2 = t2 - 1;
+                            halfUsed = halfUsed - 1;
                             Half.gameObject.SetActive(false);
                     }
                 break;
@@ -218,7 +218,7 @@ public class MoneyHandlingEE : MonoBehaviour
                         // Tops the timer up to a full 10 seconds, e.g. 3.5 left gives 6.5 more.
                         GameObject.Find("_GM").GetComponent<TimerEE>().Addtime(10 - test);
                         valTime = valTime - 1;
-                        t3 = t3 - 1;
+                        timeUsed = timeUsed - 1;
                         Time1.gameObject.SetActive(false);
                     }
                 break;
@@ -227,16 +227,16 @@ public class MoneyHandlingEE : MonoBehaviour
 
     private void OnApplicationQuit()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void SceneLoadSave()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void OnquestionLoad()

@@ -16,9 +16,9 @@ public class MoneyHandlingEH : MonoBehaviour
     /// Power-ups spent this scene, kept as zero or negative numbers, so passing them to AddSkip,
     /// AddHalf and AddTime lowers the stored stock by the amount used.
     /// </summary>
-    private int t1;
-    private int t2;
-    private int t3;
+    private int skipUsed;
+    private int halfUsed;
+    private int timeUsed;
     public int testvalskip;
     
     public int valSkip;
@@ -154,7 +154,7 @@ public class MoneyHandlingEH : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMEH>().Skipquestion();
                     valSkip = valSkip - 1;
-                    t1 = t1 - 1;
+                    skipUsed = skipUsed - 1;
                     Skip.gameObject.SetActive(false);
                 }
 
@@ -164,7 +164,7 @@ public class MoneyHandlingEH : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMEH>().half();
                     valHalf -= 1;
-                    t2 = t2 - 1;
+                    halfUsed = halfUsed - 1;
                     Half.gameObject.SetActive(false);
                 }
 
@@ -176,7 +176,7 @@ public class MoneyHandlingEH : MonoBehaviour
                     // 3.5 seconds left adds 6.5. test holds the value from the last Update.
                     GameObject.Find("_GM").GetComponent<TimerEH>().Addtime(10 - test);
                     valTime -= 1;
-                    t3 = t3 - 1;
+                    timeUsed = timeUsed - 1;
                     Time1.gameObject.SetActive(false);
                 }
 
@@ -185,21 +185,21 @@ public class MoneyHandlingEH : MonoBehaviour
         }
     }
     /// <summary>
-    /// t1 to t3 are not reset after they are written, so each call subtracts the full amount spent
-    /// so far.
+    /// skipUsed, halfUsed and timeUsed are not reset after they are written, so each call subtracts
+    /// the full amount spent so far.
     /// </summary>
     private void OnApplicationQuit()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void SceneLoadSave()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void OnquestionLoad()

@@ -15,7 +15,7 @@ public class MoneyHandlingHA : MonoBehaviour
     int valueskip, valuehalf;
     [SerializeField]
     private Text SKIPT, HALFT, TIMET;
-    int t1, t2, t3;
+    int skipUsed, halfUsed, timeUsed;
     public int testvalskip;
     public int valSkip,valHalf,valTime;
     public GameObject[] item;
@@ -164,9 +164,9 @@ public class MoneyHandlingHA : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMHA>().Skipquestion();
                     valSkip--;
-                    // t1..t3 collect this session's use as negative counts, written back to
-                    // MoneySystem on quit or scene save.
-                    t1--;
+                    // skipUsed, halfUsed and timeUsed collect this session's use as negative
+                    // counts, written back to MoneySystem on quit or scene save.
+                    skipUsed--;
                     Skip.gameObject.SetActive(false);
                 }
                 break;
@@ -175,7 +175,7 @@ public class MoneyHandlingHA : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMHA>().half();
                     valHalf--;
-                    t2--;
+                    halfUsed--;
                     Half.gameObject.SetActive(false);
                 }
                 break;
@@ -185,7 +185,7 @@ public class MoneyHandlingHA : MonoBehaviour
                     // Tops the timer up to 10 seconds: with 3.5 left it adds 6.5.
                     GameObject.Find("_GM").GetComponent<TimerHA>().Addtime(10 - test);
                     valTime--;
-                    t3--;
+                    timeUsed--;
                     Time1.gameObject.SetActive(false);
                 }
                 break;
@@ -195,15 +195,15 @@ public class MoneyHandlingHA : MonoBehaviour
     }
     void OnApplicationQuit()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
     public void SceneLoadSave()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
     public void OnquestionLoad()
     {

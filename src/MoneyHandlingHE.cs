@@ -9,10 +9,10 @@ public class MoneyHandlingHE : MonoBehaviour
     [SerializeField]
     private Text Money;
     /// <summary>
-    /// t1–t3 hold how many of each power-up were used this run, as negative counts, written back to
-    /// storage on scene change or quit.
+    /// skipUsed, halfUsed and timeUsed hold how many of each power-up were used this run, as
+    /// negative counts, written back to storage on scene change or quit.
     /// </summary>
-    private int valueskip, valuehalf, t1, t2, t3;
+    private int valueskip, valuehalf, skipUsed, halfUsed, timeUsed;
     [SerializeField]
     private Button Skip, Half, Time1;
     [SerializeField]
@@ -176,7 +176,7 @@ public class MoneyHandlingHE : MonoBehaviour
                     GameObject.Find("_GM").GetComponent<GMHE>().Skipquestion();
 
                     valSkip = valSkip - 1;
-                    t1 = t1 - 1;
+                    skipUsed = skipUsed - 1;
 
                     Skip.gameObject.SetActive(false);
 
@@ -187,7 +187,7 @@ public class MoneyHandlingHE : MonoBehaviour
                 {
                     GameObject.Find("_GM").GetComponent<GMHE>().half();
                     valHalf = valHalf - 1;
-                    t2 = t2 - 1;
+                    halfUsed = halfUsed - 1;
 
                     Half.gameObject.SetActive(false);
                 }
@@ -200,7 +200,7 @@ public class MoneyHandlingHE : MonoBehaviour
                     GameObject.Find("_GM").GetComponent<TimerHE>().Addtime(10 - test);
 
                     valTime = valTime - 1;
-                    t3 = t3 - 1;
+                    timeUsed = timeUsed - 1;
                     Time1.gameObject.SetActive(false);
                 }
                 break;
@@ -208,9 +208,9 @@ public class MoneyHandlingHE : MonoBehaviour
     }
     void OnApplicationQuit()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     /// <summary>
@@ -219,9 +219,9 @@ public class MoneyHandlingHE : MonoBehaviour
     /// </summary>
     public void SceneLoadSave()
     {
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void OnquestionLoad()

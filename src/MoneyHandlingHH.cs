@@ -4,7 +4,7 @@ public class MoneyHandlingHH : MonoBehaviour
 {
     private int valueskip;
     private int valuehalf;
-    private int t1, t2, t3;
+    private int skipUsed, halfUsed, timeUsed;
     public int testvalskip;
     public int valSkip;
     public int valHalf;
@@ -187,9 +187,9 @@ public class MoneyHandlingHH : MonoBehaviour
                     {
                         GameObject.Find("_GM").GetComponent<GMHH>().Skipquestion();
                         valSkip = valSkip - 1;
-                        // t1, t2 and t3 only go down, recording usage as negative deltas to write
-                        // back on exit or scene change.
-                        t1 = t1 - 1;
+                        // skipUsed, halfUsed and timeUsed only go down, recording usage as negative
+                        // deltas to write back on exit or scene change.
+                        skipUsed = skipUsed - 1;
 
                         Skip.gameObject.SetActive(false);
                     }
@@ -201,7 +201,7 @@ public class MoneyHandlingHH : MonoBehaviour
                     {
                         GameObject.Find("_GM").GetComponent<GMHH>().half();
                         valHalf = valHalf - 1;
-                        t2 = t2 - 1;
+                        halfUsed = halfUsed - 1;
 
                         Half.gameObject.SetActive(false);
                     }
@@ -214,7 +214,7 @@ public class MoneyHandlingHH : MonoBehaviour
                         // Tops the timer back up to exactly 10 seconds, e.g. 3.2 left adds 6.8.
                         GameObject.Find("_GM").GetComponent<TimerHH>().Addtime(10 - test);
                         valTime = valTime - 1;
-                        t3 = t3 - 1;
+                        timeUsed = timeUsed - 1;
 
                         Time1.gameObject.SetActive(false);
                     }
@@ -225,9 +225,9 @@ public class MoneyHandlingHH : MonoBehaviour
     void OnApplicationQuit()
     {
         //powerup
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     /// <summary>
@@ -236,9 +236,9 @@ public class MoneyHandlingHH : MonoBehaviour
     public void SceneLoadSave()
     {
         //exit
-        MoneySystem.AddSkip(t1);
-        MoneySystem.AddHalf(t2);
-        MoneySystem.AddTime(t3);
+        MoneySystem.AddSkip(skipUsed);
+        MoneySystem.AddHalf(halfUsed);
+        MoneySystem.AddTime(timeUsed);
     }
 
     public void OnquestionLoad()
