@@ -7,9 +7,9 @@ public class Shop : MonoBehaviour
     int valueskip;
     int valuehalf;
     int valuetime;
-    int t1;
-    int t2;
-    int t3;
+    int skipStock;
+    int halfStock;
+    int timeStock;
     public GameObject ch;
     public GameObject cu;
     public GameObject pp;
@@ -37,13 +37,13 @@ public class Shop : MonoBehaviour
     void Update() 
     {
         level = LevelSystem.GetCurrentLevel();
-        t1 = MoneySystem.GetSkip();
-        t2 = MoneySystem.GetHalf();
-        t3 = MoneySystem.GetTime();
+        skipStock = MoneySystem.GetSkip();
+        halfStock = MoneySystem.GetHalf();
+        timeStock = MoneySystem.GetTime();
         Money.text = MoneySystem.GetMoney().ToString();
-        SKIPT.text = t1.ToString();
-        HALFT.text = t2.ToString();
-        TIMET.text = t3.ToString();
+        SKIPT.text = skipStock.ToString();
+        HALFT.text = halfStock.ToString();
+        TIMET.text = timeStock.ToString();
         checkBuyStatusEquip();
         checkEquipStatus();
         checkEquippedstatus();
