@@ -20,8 +20,8 @@ public class MonkeyAnimationController : MonoBehaviour {
 
     public float startTouchPosition, endTouchPosition;
 
-    private float vect1;
-    private float vect2;
+    private float swipeStartY;
+    private float swipeEndY;
 
 
     public float speed = 2.0F;
@@ -43,14 +43,14 @@ public class MonkeyAnimationController : MonoBehaviour {
     /// </summary>
     public void Callbackre(GestureInfoSwipe gesture)
     {
-        vect1 = gesture.firstPosition.y;
-        vect2 = gesture.endPosition.y;
+        swipeStartY = gesture.firstPosition.y;
+        swipeEndY = gesture.endPosition.y;
 
-        if (vect1 < vect2) 
+        if (swipeStartY < swipeEndY) 
         {
             Jumping();
         } 
-        else if (vect1 > vect2) 
+        else if (swipeStartY > swipeEndY) 
         {
             Sliding();
         }
