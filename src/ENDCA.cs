@@ -277,9 +277,8 @@ public class ENDCA : MonoBehaviour
         // reset() clears Isrevie one second later.
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
 
-        float x, y, z;
+        float x, z;
         x = GameObject.Find("monkey").transform.position.x;
-        y = GameObject.Find("monkey").transform.position.y;
         z = GameObject.Find("monkey").transform.position.z;
 
 

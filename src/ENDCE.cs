@@ -213,7 +213,6 @@ public class ENDCE : MonoBehaviour
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
         var x = GameObject.Find("monkey").transform.position.x;
-        var y = GameObject.Find("monkey").transform.position.y;
         var z = GameObject.Find("monkey").transform.position.z;
         GameObject.Find("monkey").transform.position = new Vector3(x, -9.71f, z);
         GameObject.Find("monkey").GetComponent<RandomObjectGenerator>().Restart();

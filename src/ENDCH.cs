@@ -203,9 +203,8 @@ public class ENDCH : MonoBehaviour
         GameObject.Find("_GM").GetComponent<GMCH>().life = GameObject.Find("_GM").GetComponent<GMCH>().life + 1;
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false); //change back to normal
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true); //change lose to lose revie
-        float x, y, z;
+        float x, z;
         x = GameObject.Find("monkey").transform.position.x;
-        y = GameObject.Find("monkey").transform.position.y;
         z = GameObject.Find("monkey").transform.position.z;
         // Moves the player back to the run's fixed height of -9.71 while keeping the x and z
         // position.

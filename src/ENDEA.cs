@@ -228,9 +228,8 @@ public class ENDEA : MonoBehaviour
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
 
-        float x, y, z;
+        float x, z;
         x = GameObject.Find("monkey").transform.position.x;
-        y = GameObject.Find("monkey").transform.position.y;
         z = GameObject.Find("monkey").transform.position.z;
 
 

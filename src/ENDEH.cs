@@ -220,9 +220,8 @@ public class ENDEH : MonoBehaviour
         GameObject.Find("_GM").GetComponent<GMEH>().life = GameObject.Find("_GM").GetComponent<GMEH>().life + 1;
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
-        float x, y, z;
+        float x, z;
         x = GameObject.Find("monkey").transform.position.x;
-        y = GameObject.Find("monkey").transform.position.y;
         z = GameObject.Find("monkey").transform.position.z;
         // Only y is forced, to -9.71; x and z are kept.
         GameObject.Find("monkey").transform.position = new Vector3(x, -9.71f, z);

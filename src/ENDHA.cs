@@ -225,9 +225,8 @@ public class ENDHA : MonoBehaviour
         
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
-        float x, y, z;
+        float x, z;
         x = GameObject.Find("monkey").transform.position.x;
-        y = GameObject.Find("monkey").transform.position.y;
         z = GameObject.Find("monkey").transform.position.z;
         // Keeps x and z and puts the character back at height -9.71.
         GameObject.Find("monkey").transform.position = new Vector3(x , -9.71f, z);

@@ -214,9 +214,8 @@ public class ENDHH : MonoBehaviour
         
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("IsFalling", false);
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", true);
-        float x, y, z;
+        float x, z;
         x = GameObject.Find("monkey").transform.position.x;
-        y = GameObject.Find("monkey").transform.position.y;
         z = GameObject.Find("monkey").transform.position.z;
         // Moves the character back to the running height, keeping x and z.
         GameObject.Find("monkey").transform.position = new Vector3(x, -9.71f, z);
