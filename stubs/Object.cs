@@ -93,8 +93,8 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in Engine.objects)
-                if (go.name == name && go.activeInHierarchy) return go;
+            for (int i = Engine.objects.Count - 1; i >= 0; i--)
+                if (Engine.objects[i].name == name && Engine.objects[i].activeInHierarchy) return Engine.objects[i];
             return null;
         }
 

@@ -100,6 +100,8 @@ namespace Tests
             Assert.Equal((0, 0, 0, 150), (MoneySystem.GetMoney(), LevelSystem.GetCurrentLevel(), LevelSystem.GetCurrentExp(), LevelSystem.GetMaxExp()));
             Assert.NotNull(Obj("FirstTime"));
             Assert.Equal(9, PlayerPrefs.GetInt("Equip"));
+            Do("click togglefirsttime", "click ToggleShop", "frames 2");
+            Assert.Equal(("0", 0, 0, 0), (Text("Money"), MoneySystem.GetMoney(), LevelSystem.GetCurrentLevel(), LevelSystem.GetCurrentExp()));
         }
 
         [Fact]
