@@ -94,7 +94,10 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             for (int i = Engine.objects.Count - 1; i >= 0; i--)
-                if (Engine.objects[i].name == name && Engine.objects[i].activeInHierarchy) return Engine.objects[i];
+            {
+                GameObject go = Engine.objects[i];
+                if (go.name == name && go.activeInHierarchy) return go;
+            }
             return null;
         }
 
