@@ -300,7 +300,8 @@ public class ENDCA : MonoBehaviour
     private void reset()
     {
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", false);
-        GameObject.Find("_GM").GetComponent<GMCA>().Health(); //adds 1 more health to the player
+        // A death within the second has already gone through Health, so it is not run twice.
+        if (GameObject.Find("_GM").GetComponent<GMCA>().life > 0) GameObject.Find("_GM").GetComponent<GMCA>().Health(); //adds 1 more health to the player
 
 
     }

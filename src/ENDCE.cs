@@ -228,7 +228,8 @@ public class ENDCE : MonoBehaviour
     void reset()
     {
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", false);
-        GameObject.Find("_GM").GetComponent<GMCE>().Health();
+        // A death within the second has already gone through Health, so it is not run twice.
+        if (GameObject.Find("_GM").GetComponent<GMCE>().life > 0) GameObject.Find("_GM").GetComponent<GMCE>().Health();
     }
 
     void StartCountdown()

@@ -225,7 +225,8 @@ public class ENDCH : MonoBehaviour
     void reset()
     {
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", false);
-        GameObject.Find("_GM").GetComponent<GMCH>().Health();
+        // A death within the second has already gone through Health, so it is not run twice.
+        if (GameObject.Find("_GM").GetComponent<GMCH>().life > 0) GameObject.Find("_GM").GetComponent<GMCH>().Health();
     }
 
     void StartCountdown()

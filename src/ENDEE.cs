@@ -252,7 +252,8 @@ public class ENDEE : MonoBehaviour
     void reset()
     {
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", false);
-        GameObject.Find("_GM").GetComponent<GMEE>().Health();
+        // A death within the second has already gone through Health, so it is not run twice.
+        if (GameObject.Find("_GM").GetComponent<GMEE>().life > 0) GameObject.Find("_GM").GetComponent<GMEE>().Health();
     }
     void StartCountdown()
     {

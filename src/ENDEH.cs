@@ -239,7 +239,8 @@ public class ENDEH : MonoBehaviour
     void reset()
     {
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", false);
-        GameObject.Find("_GM").GetComponent<GMEH>().Health();
+        // A death within the second has already gone through Health, so it is not run twice.
+        if (GameObject.Find("_GM").GetComponent<GMEH>().life > 0) GameObject.Find("_GM").GetComponent<GMEH>().Health();
 
 
     }

@@ -248,7 +248,8 @@ public class ENDHA : MonoBehaviour
     private void reset()
     {
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", false);
-        GameObject.Find("_GM").GetComponent<GMHA>().Health();
+        // A death within the second has already gone through Health, so it is not run twice.
+        if (GameObject.Find("_GM").GetComponent<GMHA>().life > 0) GameObject.Find("_GM").GetComponent<GMHA>().Health();
     }
 
     

@@ -259,7 +259,8 @@ public class ENDHE : MonoBehaviour {
     {
 
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie",false);
-        GameObject.Find("_GM").GetComponent<GMHE>().Health();
+        // A death within the second has already gone through Health, so it is not run twice.
+        if (GameObject.Find("_GM").GetComponent<GMHE>().life > 0) GameObject.Find("_GM").GetComponent<GMHE>().Health();
     }
 
     private void StartCountdown()

@@ -232,7 +232,8 @@ public class ENDHH : MonoBehaviour
     void reset()
     {
         GameObject.Find("monkey").GetComponent<Animator>().SetBool("Isrevie", false);
-        GameObject.Find("_GM").GetComponent<GMHH>().Health();
+        // A death within the second has already gone through Health, so it is not run twice.
+        if (GameObject.Find("_GM").GetComponent<GMHH>().life > 0) GameObject.Find("_GM").GetComponent<GMHH>().Health();
     }
 
     void StartCountdown()

@@ -95,11 +95,12 @@ namespace Tests
             {
                 while (Obj("RevivePanel") == null) Do("hit Bullet dart");
                 Assert.Equal(cost.ToString(), Text("costtoretry"));
-                Do("wait 4.5", "click revivebutton", "wait 2.1");
+                Do("wait 4.5", "click revivebutton");
                 Assert.Equal(1, Value<int>(Script("GM" + level), "life"));
+                if (cost < 1000) Do("wait 2.1");
             }
             Assert.Equal(0, MoneySystem.GetMoney());
-            Do("hit Bullet dart", "wait 5.5");
+            Do("hit Bullet dart", "wait 5.5"); // the last death comes within a second of the revive
             Assert.Null(Obj("RevivePanel"));
             if (level == "CH")
             {
