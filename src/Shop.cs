@@ -117,8 +117,7 @@ public class Shop : MonoBehaviour
 
     void checkEquipStatus()
     {
-        int i = 0;
-        for (i = 0; i <= 8; i++)
+        for (int i = 0; i <= 8; i++)
         {
             if (UnlockSystem.equipstatus(i) == 1)
             {
@@ -274,7 +273,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(0);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -287,7 +286,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(1);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -300,7 +299,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(2);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -313,7 +312,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(3);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -326,7 +325,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(4);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -339,7 +338,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(5);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -352,7 +351,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(6);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -365,7 +364,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(7);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -378,7 +377,7 @@ public class Shop : MonoBehaviour
                     UnlockSystem.UnlockEquipment(8);
                     OpenNotif();
                     NotificationSystem.Notification(1);
-                    Notification.text = NotificationSystem.GetMessege().ToString();
+                    Notification.text = NotificationSystem.GetMessege();
                 }
                 else
                 {
@@ -495,24 +494,24 @@ public class Shop : MonoBehaviour
                 MoneySystem.AddMoney(500);
                 OpenNotif();
                 NotificationSystem.Notification(1);
-                Notification.text = NotificationSystem.GetMessege().ToString();
+                Notification.text = NotificationSystem.GetMessege();
                 break;
             case 1:
                 MoneySystem.AddMoney(1500);
                 OpenNotif();
                 NotificationSystem.Notification(1);
-                Notification.text = NotificationSystem.GetMessege().ToString();
+                Notification.text = NotificationSystem.GetMessege();
                 break;
             case 2:
                 MoneySystem.AddMoney(2500);
                 OpenNotif();
                 NotificationSystem.Notification(1);
-                Notification.text = NotificationSystem.GetMessege().ToString();
+                Notification.text = NotificationSystem.GetMessege();
                 break;
             case 3:
                 OpenNotif();
                 NotificationSystem.Notification(5);
-                Notification.text = NotificationSystem.GetMessege().ToString();
+                Notification.text = NotificationSystem.GetMessege();
                 break;
             default:
                 break;
