@@ -104,7 +104,7 @@ public class ENDCA : MonoBehaviour
 
 
         //unlock	
-        if (score >= 300 && UnlockSystem.GetCH() <= 0)
+        if (score >= maxScore && UnlockSystem.GetCH() <= 0)
         {
 
             // Sets the message text that GetMessege reads on the next lines.

@@ -82,7 +82,7 @@ public class ENDCE : MonoBehaviour
 
         // Unlocks the next mode once the score reaches 300 and the mode is not yet unlocked; the
         // notification reuses GMCE's result animation.
-        if (score >= 300 && UnlockSystem.GetCA()<=0)
+        if (score >= maxScore && UnlockSystem.GetCA()<=0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMCE>().Anim2.GetComponent<Animator>().SetInteger("res", 1);

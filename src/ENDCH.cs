@@ -81,7 +81,7 @@ public class ENDCH : MonoBehaviour
 
         // Checking GetEnd before unlocking means this notification fires only once, even though
         // Update runs every frame.
-        if (score >= 300 && UnlockSystem.GetEnd() <= 0)
+        if (score >= maxScore && UnlockSystem.GetEnd() <= 0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMCH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);

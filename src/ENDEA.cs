@@ -107,7 +107,7 @@ public class ENDEA : MonoBehaviour
 
         Timer1.value = CalculatedTime();
 
-        if (score >= 300 && UnlockSystem.GetEH() <= 0)
+        if (score >= maxScore && UnlockSystem.GetEH() <= 0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMEA>().Anim2.GetComponent<Animator>().SetInteger("res", 1);

@@ -107,7 +107,7 @@ public class ENDEE : MonoBehaviour
 
         Timer1.value = CalculatedTime();
 
-        if (score >= 300 && UnlockSystem.GetEA() <= 0)
+        if (score >= maxScore && UnlockSystem.GetEA() <= 0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMEE>().Anim2.GetComponent<Animator>().SetInteger("res", 1);

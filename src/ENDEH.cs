@@ -84,7 +84,7 @@ public class ENDEH : MonoBehaviour
 
         // The unlock notice shows only while GetHE() is at most 0; UnlockHE(1) is called in the
         // same branch.
-        if (score >= 300 && UnlockSystem.GetHE() <= 0)
+        if (score >= maxScore && UnlockSystem.GetHE() <= 0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMEH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);

@@ -90,7 +90,7 @@ public class ENDHA : MonoBehaviour
         Timer1.value = CalculatedTime();
         
 
-        if (score >= 300)
+        if (score >= maxScore)
         {
             // UnlockHH(1) follows at once, so the unlock notice shows only while GetHH is still
             // zero or less.

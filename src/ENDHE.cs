@@ -91,7 +91,7 @@ public class ENDHE : MonoBehaviour {
 
         // UnlockHA(1) at the end makes GetHA positive, so this notice fires once per save when the
         // score first reaches 300.
-        if (score >= 300 && UnlockSystem.GetHA()<=0) //HiSchool
+        if (score >= maxScore && UnlockSystem.GetHA()<=0) //HiSchool
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMHE>().Anim2.GetComponent<Animator>().SetInteger("res",1);

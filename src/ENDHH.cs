@@ -94,7 +94,7 @@ public class ENDHH : MonoBehaviour
 
         // GetCE at zero or less means the level is still locked; UnlockCE then keeps this from
         // firing on every later frame.
-        if (score >= 300 && UnlockSystem.GetCE()<=0)
+        if (score >= maxScore && UnlockSystem.GetCE()<=0)
         {
             NotificationSystem.Notification(2);
             gm.GetComponent<GMHH>().Anim2.GetComponent<Animator>().SetInteger("res", 1);
