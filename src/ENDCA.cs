@@ -74,7 +74,7 @@ public class ENDCA : MonoBehaviour
     public void Start()
     {
         totaltime = 5f;
-        timeLeft = 5f;
+        timeLeft = totaltime;
         timeoutl = false;
     }
 
@@ -150,7 +150,7 @@ public class ENDCA : MonoBehaviour
             Retrypanel.SetActive(false);//hide reviver 
             timeoutl = true;
             END(); //go to the end screen
-            timeLeft = 5f;
+            timeLeft = totaltime;
 
 
 
@@ -312,7 +312,7 @@ public class ENDCA : MonoBehaviour
     private void StartCountdown()
     {
         totaltime = 5f; 
-        timeLeft = 5f;
+        timeLeft = totaltime;
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
 

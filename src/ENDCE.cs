@@ -54,7 +54,7 @@ public class ENDCE : MonoBehaviour
         // Only the countdown values are reset here, and no coroutine starts; Revive relies on this
         // to refill the timer without running it.
         totaltime = 5f;
-        timeLeft = 5f;
+        timeLeft = totaltime;
         timeoutl = false;
     }
 
@@ -112,7 +112,7 @@ public class ENDCE : MonoBehaviour
             Retrypanel.SetActive(false);
             timeoutl = true;
             END();
-            timeLeft = 5f;
+            timeLeft = totaltime;
         }
        
     }
@@ -235,7 +235,7 @@ public class ENDCE : MonoBehaviour
     void StartCountdown()
     {
         totaltime = 5f;
-        timeLeft = 5f;
+        timeLeft = totaltime;
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
     }

@@ -49,7 +49,7 @@ public class ENDCH : MonoBehaviour
     {
 
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         timeoutl = false;
 
     }
@@ -111,7 +111,7 @@ public class ENDCH : MonoBehaviour
             END();
             // Resetting to 5 stops END from running again every frame once the countdown has
             // expired.
-            timeLeft = 5;
+            timeLeft = totaltime;
 
         }
 
@@ -232,7 +232,7 @@ public class ENDCH : MonoBehaviour
     void StartCountdown()
     {
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
     }

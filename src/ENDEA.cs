@@ -72,7 +72,7 @@ public class ENDEA : MonoBehaviour
     public void Start()
     {
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         timeoutl = false;
 
         lastLevel = LevelSystem.GetCurrentLevel();
@@ -136,7 +136,7 @@ public class ENDEA : MonoBehaviour
             // Reached when the revive countdown runs out without a revive. timeLeft is reset so
             // this fires once.
             this.END();
-            timeLeft = 5;
+            timeLeft = totaltime;
         }
     }
 
@@ -258,7 +258,7 @@ public class ENDEA : MonoBehaviour
     void StartCountdown()
     {
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
     }

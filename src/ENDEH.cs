@@ -57,7 +57,7 @@ public class ENDEH : MonoBehaviour
     public void Start()
     {
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         timeoutl = false;
 
     }
@@ -117,7 +117,7 @@ public class ENDEH : MonoBehaviour
             Retrypanel.SetActive(false);
             timeoutl = true;
             END();
-            timeLeft = 5;
+            timeLeft = totaltime;
         }
 
     }
@@ -248,7 +248,7 @@ public class ENDEH : MonoBehaviour
     void StartCountdown()
     {
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         StartCoroutine(nameof(LoseTime));
 
         Timer1.value = CalculatedTime();

@@ -64,7 +64,7 @@ public class ENDHA : MonoBehaviour
    public void Start()
    {
        totaltime = 5;
-       timeLeft = 5;
+       timeLeft = totaltime;
        timeoutl = false;
    }
     void Update()
@@ -124,7 +124,7 @@ public class ENDHA : MonoBehaviour
             Retrypanel.SetActive(false);
             timeoutl = true;
             this.END();
-            timeLeft = 5;
+            timeLeft = totaltime;
             
         }
     }
@@ -260,7 +260,7 @@ public class ENDHA : MonoBehaviour
     void StartCountdown()
     {
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
     }

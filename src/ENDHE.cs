@@ -58,7 +58,7 @@ public class ENDHE : MonoBehaviour {
     {
         // Countdown length is 5 units; Revive calls Start again to put it back to full.
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         timeoutl = false;
     }
 
@@ -120,7 +120,7 @@ public class ENDHE : MonoBehaviour {
             Retrypanel.SetActive(false);
             timeoutl = true;
             END();
-            timeLeft = 5;
+            timeLeft = totaltime;
         }
 
     }
@@ -266,7 +266,7 @@ public class ENDHE : MonoBehaviour {
     private void StartCountdown()
     {
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
 

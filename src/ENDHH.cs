@@ -63,7 +63,7 @@ public class ENDHH : MonoBehaviour
     public void Start()
     {
         totaltime = 5;
-        timeLeft = 5;
+        timeLeft = totaltime;
         timeoutl = false;
     }
     void Update()
@@ -123,7 +123,7 @@ public class ENDHH : MonoBehaviour
             
             timeoutl = true;
             END();
-            timeLeft = 5;
+            timeLeft = totaltime;
         }
         
     }
@@ -240,7 +240,7 @@ public class ENDHH : MonoBehaviour
     {
        
             totaltime = 5;
-            timeLeft = 5;
+            timeLeft = totaltime;
             StartCoroutine("LoseTime");
             Timer1.value = CalculatedTime();
         

@@ -15,7 +15,7 @@ public class Timer : MonoBehaviour
 public void Start()
 {
         totaltime = 10;
-        timeLeft = 10;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
@@ -29,7 +29,7 @@ void Update()
             StopCoroutine("LoseTime");
             countdownText.text = "Times Up!";
             GameObject.Find("_GM").GetComponent<GMEE>().Default();
-            timeLeft = 10;
+            timeLeft = totaltime;
         }
 
         Timer1.value = CalculatedTime();

@@ -19,7 +19,7 @@ public class TimerCA : MonoBehaviour
     public void Start()
     {
         totaltime = 10f;
-        timeLeft = 10f;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         // The slider shows the remaining fraction from 0 to 1; for example, 5 of 10 seconds left
@@ -41,7 +41,7 @@ public class TimerCA : MonoBehaviour
             // The reset to 10 does not restart LoseTime, so the count stays frozen until ResetTime
             // or Start runs again.
             GameObject.Find("_GM").GetComponent<GMCA>().Default();
-            timeLeft = 10f;
+            timeLeft = totaltime;
         }
         Timer1.value = CalculatedTime();
 

@@ -17,7 +17,7 @@ public class TimerCE : MonoBehaviour
     public void Start()
     {
         totaltime = 10;
-        timeLeft = 10;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
@@ -34,7 +34,7 @@ public class TimerCE : MonoBehaviour
             GameObject.Find("_GM").GetComponent<GMCE>().Default();
             // Resetting to 10 here keeps Default from being called again every frame after time
             // runs out.
-            timeLeft = 10;
+            timeLeft = totaltime;
         }
         Timer1.value = CalculatedTime();
 

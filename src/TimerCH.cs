@@ -18,7 +18,7 @@ public class TimerCH : MonoBehaviour
     public void Start()
     {
         totaltime = 10f;
-        timeLeft = 10f;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
@@ -33,7 +33,7 @@ public class TimerCH : MonoBehaviour
             StopCoroutine("LoseTime");
             countdownText.text = "Times Up!";
             GameObject.Find("_GM").GetComponent<GMCH>().Default();
-            timeLeft = 10f;
+            timeLeft = totaltime;
         }
         Timer1.value = CalculatedTime();
     }

@@ -18,7 +18,7 @@ public class TimerEA : MonoBehaviour
     public void Start()
     {
         totaltime = 10;
-        timeLeft = 10;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
@@ -35,7 +35,7 @@ public class TimerEA : MonoBehaviour
             StopCoroutine("LoseTime");
             countdownText.text = "Times Up!";
             GameObject.Find("_GM").GetComponent<GMEA>().Default();
-            timeLeft = 10;
+            timeLeft = totaltime;
         }
         Timer1.value = CalculatedTime();
     }

@@ -15,7 +15,7 @@ public class TimerEE : MonoBehaviour
     public Slider Timer1;
     public void Start() {
         totaltime = 10;
-        timeLeft = 10;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
@@ -29,7 +29,7 @@ public class TimerEE : MonoBehaviour
                 countdownText.text = "Times Up!";
                 GameObject.Find("_GM").GetComponent<GMEE>().Default();
                 // Reset right away so Default runs only once per timeout.
-                timeLeft = 10;
+                timeLeft = totaltime;
         }
         Timer1.value = CalculatedTime();
     }

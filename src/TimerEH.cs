@@ -17,7 +17,7 @@ public class TimerEH : MonoBehaviour
 public void Start()
 {
         totaltime = 10;
-        timeLeft = 10;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
@@ -33,7 +33,7 @@ void Update()
              GameObject.Find("_GM").GetComponent<GMEH>().Default();
              // The refill does not restart LoseTime; the countdown stays still until Start or
              // ResetTime runs.
-             timeLeft = 10;
+             timeLeft = totaltime;
         }
 
         Timer1.value = CalculatedTime();

@@ -15,7 +15,7 @@ public class TimerHA : MonoBehaviour
     public void Start()
     {
         totaltime = 10;
-        timeLeft = 10;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
@@ -29,7 +29,7 @@ public class TimerHA : MonoBehaviour
             StopCoroutine("LoseTime");
             countdownText.text = ("Times Up!");
             GameObject.Find("_GM").GetComponent<GMHA>().Default();
-            timeLeft = 10;
+            timeLeft = totaltime;
         }
         Timer1.value = CalculatedTime() ;
     }

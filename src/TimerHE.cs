@@ -16,7 +16,7 @@ public class TimerHE : MonoBehaviour
     public void Start()
     {
         totaltime = 10;
-        timeLeft = 10;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         // Set now so the slider shows full before the first Update.
@@ -33,7 +33,7 @@ public class TimerHE : MonoBehaviour
             // since the question started.
             GameObject.Find("_GM").GetComponent<GMHE>().Default();
             // Reset at once so this branch fires a single time per timeout.
-            timeLeft = 10;
+            timeLeft = totaltime;
         }
         Timer1.value = CalculatedTime();
     }

@@ -12,7 +12,7 @@ public class TimerHH : MonoBehaviour
     public void Start()
     {
         totaltime = 10;
-        timeLeft = 10;
+        timeLeft = totaltime;
         StopCoroutine("LoseTime");
         StartCoroutine("LoseTime");
         Timer1.value = CalculatedTime();
@@ -28,7 +28,7 @@ public class TimerHH : MonoBehaviour
             StopCoroutine("LoseTime");
             countdownText.text = "Times Up!";
             GameObject.Find("_GM").GetComponent<GMHH>().Default();
-            timeLeft = 10;
+            timeLeft = totaltime;
 
         }
         Timer1.value = CalculatedTime();
